@@ -1,0 +1,23 @@
+namespace Titanium.Controles
+{
+    using System.Windows.Controls;
+    using System.Windows.Media;
+
+    public partial class ButtonAcao : System.Windows.Controls.Button
+    {
+        public ImageSource Icone
+        {
+            get => imagem.Source;
+            set => imagem.Source = value;
+        }
+
+        public DockPanel AtalhoPanel { get => atalhoPanel; set => atalhoPanel = value; }
+        public string Atalho { get => atalhoLabel.Content.ToString(); set => atalhoLabel.Content = value; }
+        public string Titulo { get => tituloLabel.Content.ToString(); set => tituloLabel.Content = value; }
+
+        public ButtonAcao()
+        {
+            InitializeComponent();
+        }
+    }
+}

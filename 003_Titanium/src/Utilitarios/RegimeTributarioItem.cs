@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using Titanium.Controles;
+
+namespace Titanium.Utilitarios
+{
+    public class RegimeTributarioItem
+    {
+        public List<ItemCaixaCombinacao> ListaItens { get; set; }
+
+        public RegimeTributarioItem()
+        {
+            ListaItens = new List<ItemCaixaCombinacao>();
+
+            // Keys run "1" to "4" as characters. "1" here means SIMPLES NACIONAL, whereas in
+            // RegimeTributacaoLucroItem it means LUCRO PRESUMIDO.
+            ListaItens.Add(new ItemCaixaCombinacao { chaveCaractere = "1", texto = "SIMPLES NACIONAL" });
+            ListaItens.Add(new ItemCaixaCombinacao { chaveCaractere = "2", texto = "SIMPLES NACIONAL - Excesso de Sublimite de Receita Bruta" });
+            ListaItens.Add(new ItemCaixaCombinacao { chaveCaractere = "3", texto = "REGIME NORMAL" });
+            ListaItens.Add(new ItemCaixaCombinacao { chaveCaractere = "4", texto = "MEI - Micro Empreendedor Individual" });
+        }
+    }
+}
