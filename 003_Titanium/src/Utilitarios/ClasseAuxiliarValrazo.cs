@@ -40,7 +40,7 @@ namespace Titanium.Utilitarios
 					return;
 				}
 
-				mostrarMensagem("Ocorreu uma falha de execução. Lamentamos, mas o " + Properties.Settings.Default.Sistema + " será finalizado.", null, e.ExceptionObject as System.Exception);
+				mostrarMensagem("Ocorreu uma falha de execução. Lamentamos, mas o " + Settings.Default.Sistema + " será finalizado.", null, e.ExceptionObject as System.Exception);
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace Titanium.Utilitarios
 						{
 							// Replaces the whole message, including any text passed in
 							// mensagemUsuario.
-							msgTxt = "Não foi possível estabelecer a Conexão com o Banco de Dados:\n    " + Properties.Settings.Default.nomeBanco.ToUpper() + " no Servidor " + Properties.Settings.Default.enderecoBanco.ToUpper();
+							msgTxt = "Não foi possível estabelecer a Conexão com o Banco de Dados:\n    " + Settings.Default.nomeBanco.ToUpper() + " no Servidor " + Settings.Default.enderecoBanco.ToUpper();
 							msgTxt += "\nNesse caso, verifique: ";
 							msgTxt += "\n- Se ATUALIZOU o " + Login.NomeSistema + " Titanium RECENTEMENTE, deve reiniciá-lo;";
 							msgTxt += "\n- Verique se o nome do SERVIDOR e do BANCO DE DADOS estão CORRETOS;";

@@ -13,12 +13,12 @@ namespace Titanium.Utilitarios
 		public static DateTime? ObterDataHoraServidor()
 		{
 			// Caso o programa esteja sendo executado no mesmo computador que o Banco de Dados, utilizar a data do próprio computador
-			if (Properties.Settings.Default.enderecoBanco.ToUpper() == TrataString.RemoveAcentos(SystemInformation.ComputerName).ToUpper() ||
-				Properties.Settings.Default.enderecoBanco.ToUpper() == "LOCALHOST")
+			if (Settings.Default.enderecoBanco.ToUpper() == TrataString.RemoveAcentos(SystemInformation.ComputerName).ToUpper() ||
+				Settings.Default.enderecoBanco.ToUpper() == "LOCALHOST")
 				return DateTime.Today;
 
-			string conexaoComBancoNovo = "server=" + Properties.Settings.Default.enderecoBanco + "; " +
-									"database=" + Properties.Settings.Default.nomeBanco + "; " +
+			string conexaoComBancoNovo = "server=" + Settings.Default.enderecoBanco + "; " +
+									"database=" + Settings.Default.nomeBanco + "; " +
 									"uid=" + Login.UserBanco + "; " +
 									"password=" + Login.PasswordBanco + "; " +
 									"port=" + Login.PortaMySqlServer;
@@ -33,7 +33,7 @@ namespace Titanium.Utilitarios
 			}
 
 			// The empty database name is checked only after the connection has opened.
-			if (string.IsNullOrEmpty(Properties.Settings.Default.nomeBanco))
+			if (string.IsNullOrEmpty(Settings.Default.nomeBanco))
 			{
 				conn.Close();
 				return null;
