@@ -6,10 +6,11 @@ using System.Windows;
 using Titanium;
 using Titanium.Utilitarios;
 using SyvoVio;
-using Utilitarios = Titanium.Utilitarios;
 
 namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
 {
+    // Inside the namespace, so it is found before the namespace SyvoVio.Utilitarios.
+    using Utilitarios = Titanium.Utilitarios;
     public class GeradorTicket
     {
         /// <summary>

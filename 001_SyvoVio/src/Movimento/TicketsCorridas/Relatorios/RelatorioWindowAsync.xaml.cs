@@ -8,6 +8,7 @@ using MouseKeyboardLibrary;
 using Titanium;
 using Titanium.Controles;
 using Titanium.Utilitarios;
+using Impressoras = Titanium.Utilitarios.Impressoras;
 using SyvoVio.Utilitarios;
 
 namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
