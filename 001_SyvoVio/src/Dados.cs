@@ -1,8 +1,4 @@
 using System;
-using SyvoVio.Componentes_recursos;
-using SyvoVio.Componentes_telas.Tela_de_início;
-using SyvoVio.Telas.Tela_de_início;
-using Titanium.Web.Proxy.Models;
 
 namespace SyvoVio
 {

@@ -13,10 +13,8 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using MahApps.Metro.Controls;
-using MySql.Data.MySqlClient;
 using Titanium.Controles;
 using Titanium.Utilitarios;
-using Titanium.Utilitarios.ModelContexts;
 
 namespace Titanium
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using WpfAnimatedGif;
 using System.Windows.Controls;
-using Xceed.Wpf.Toolkit;
 using Titanium.Controles;
 
 namespace Titanium

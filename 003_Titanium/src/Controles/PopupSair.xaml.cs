@@ -1,4 +1,3 @@
-using MySql.Data.MySqlClient;
 using Titanium.Utilitarios;
 using System;
 using System.ComponentModel;
@@ -6,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows;
 using System.Windows.Input;
-using Titanium.Utilitarios.Dados.MySQL;
 
 namespace Titanium.Controles
 {

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
 using Titanium.Utilitarios;
-using Titanium.Utilitarios.Dados.MySQL;
 using CrystalDecisions.Shared;
 
 namespace Titanium.Controles

@@ -7,9 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Titanium.Interface;
 using Titanium.Utilitarios;
-using Titanium.Modelo;
 
 namespace Titanium.Controles
 {

@@ -8,7 +8,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using Titanium.Utilitarios;
-using Titanium.Modelo;
 
 namespace Titanium.Controles
 {

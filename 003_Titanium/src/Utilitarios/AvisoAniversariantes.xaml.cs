@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Titanium.Controles;
-using Titanium.Properties;
 
 namespace Titanium.Utilitarios {
     /// <summary>

@@ -1,4 +1,3 @@
-using Titanium.Modelo.Administradora.Entidades;
 using System;
 using System.Linq;
 using System.Windows.Data;

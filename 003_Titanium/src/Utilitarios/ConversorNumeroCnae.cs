@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Data;
-using Titanium.Modelo.Administradora.Entidades;
 using System.Linq;
 using Titanium.Utilitarios;
 

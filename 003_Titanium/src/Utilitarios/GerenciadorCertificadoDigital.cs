@@ -4,7 +4,6 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using Titanium.Controles;
 using System.Windows.Forms;
-using CrystalDecisions.CrystalReports.Engine;
 using Titanium.Utilitarios;
 using System.Security.Cryptography;
 using Unimake.Security.Platform;

@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using System.Net;
-using System.Management;
 using Titanium.Cadastro.Relacionamentos;
 using Titanium.Controles;
 using System.Runtime.Serialization;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows;
-using MahApps.Metro.Controls;
 using Titanium.Controles;
 using Titanium.Utilitarios.Impressoras;
 using Titanium.Utilitarios.Tef;

@@ -1,10 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using TituliumAccess;
 using Titanium.Controles;
-using WpfControlLibrary;
-using ValrazoSecurity;
 using System.Linq;
 using MouseKeyboardLibrary;
 using MouseKeyboard = MouseKeyboardLibrary.KeyboardSimulator;

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Forms;
 using Titanium.Controles;
-using Titanium.Editores;
-using Titanium.Visao.Caixa;
 
 namespace Titanium.Utilitarios
 {

@@ -5,7 +5,6 @@ using System.Data.Objects;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Modelos;
 using SyvoVio.Utilitarios;
 using Titanium;
 using Titanium.Controles;

@@ -6,7 +6,6 @@ using System.Windows.Data;
 using System.Windows.Media;
 using Titanium.Utilitarios;
 using Titanium.Controles;
-using Titanium.Relatorios;
 
 namespace SyvoVio.Movimento.TicketsCorridas
 {

@@ -2,7 +2,6 @@ using System.Data.Objects;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Titanium;
-using Titanium.Extensoes;
 
 namespace SyvoVio.Movimento.TicketsCorridas
 {

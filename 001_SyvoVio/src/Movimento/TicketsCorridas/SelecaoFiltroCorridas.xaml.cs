@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Titanium;
-using Titanium.Comum;
 using Titanium.Controles;
 
 namespace SyvoVio.Movimento.TicketsCorridas

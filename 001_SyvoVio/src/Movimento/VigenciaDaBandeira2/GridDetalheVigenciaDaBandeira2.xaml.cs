@@ -6,10 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Titanium.Controles;
-using Titanium.ExportaTabela;
-using Titanium.Login;
-using Titanium.Relatorio;
-using Titanium.CampoSeleciona;
+using static Titanium.Login;
 
 namespace SyvoVio.Movimento.VigenciaDaBandeira2
 {

@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Titanium.Controles;
 using Titanium.Utilitarios;
-using Unimake.Security.Platform;
 
 #endregion
 namespace Titanium.Cadastra.Relacionamentos

@@ -12,7 +12,6 @@ using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using MessageBox = System.Windows.MessageBox;
 using Titanium.Cadastro.Agenda.Relatorios;
 using Titanium.Controles;
-using Titanium.Relatorios;
 using Titanium.Utilitarios;
 using ComboBox = System.Windows.Controls.ComboBox;
 using Label = System.Windows.Controls.Label;

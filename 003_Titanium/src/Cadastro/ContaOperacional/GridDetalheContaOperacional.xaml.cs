@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Titanium.Cadastro.CentroDeCustos;
-using Titanium.ContextoDados;
 using Titanium.Controles;
 using Titanium.Utilitarios;
 

@@ -1,6 +1,4 @@
 using System.Linq;
-using Titanium.Cadastro.CentroCusto;
-using Titanium.Model;
 using Titanium.Utilitarios;
 
 namespace Titanium.Cadastro.ContaOperacional

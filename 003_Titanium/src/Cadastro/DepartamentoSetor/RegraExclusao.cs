@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Entity.Core.Objects;
 using System.Data.SqlClient;
 using System.Linq;
 using Titanium.Utilitarios;

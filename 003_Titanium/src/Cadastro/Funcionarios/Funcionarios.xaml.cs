@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using MouseKeyboardLibrary;
-using Titanium.Cadastro.ContaCorrente;
 using Titanium.Cadastro.ContaOperacional;
 using Titanium.Cadastro.DepartamentoSetor;
 using Titanium.Cadastro.TabelasBase.Cargos;

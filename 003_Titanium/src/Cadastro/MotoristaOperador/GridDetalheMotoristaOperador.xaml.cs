@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Titanium.Cadastro.Produtos;
 using Titanium.Controles;
 
 namespace Titanium.Cadastro.MotoristaOperador

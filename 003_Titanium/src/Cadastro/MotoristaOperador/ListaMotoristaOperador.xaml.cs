@@ -7,10 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Titanium.Controles;
 using Titanium.Utilitarios;
-using Titanium.Cadastro.Produtos.Caixilho;
-using Titanium.Cadastro.Produtos;
-using Titanium.Estoque;
-using Titanium.Cadastro.Produtos.Vidro;
 
 namespace Titanium.Cadastro.MotoristaOperador
 {

@@ -10,7 +10,6 @@ using System.Windows.Data;
 using MouseKeyboardLibrary;
 using Titanium.Ambiente.DefineParametros;
 using Titanium.Controles;
-using Titanium.Extensions;
 using Titanium.Utilitarios;
 using Application = System.Windows.Application;
 using CheckBox = Titanium.Controles.CheckBox;

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MouseKeyboardLibrary;
-using MySql.Data.MySqlClient;
 using Titanium.Controles;
 using Titanium.Utilitarios;
 

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using MahApps.Metro.Controls;
 using Titanium.Cadastro.Relacionamentos.Relatorios;
 using Titanium.Controles;
 using Titanium.Utilitarios;

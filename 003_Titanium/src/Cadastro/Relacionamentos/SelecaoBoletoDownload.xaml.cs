@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
-using Titanium.Utilitarios.GerenciadorHttp;
+using static Titanium.Utilitarios.GerenciadorHttp;
 using DialogResult = System.Windows.Forms.DialogResult;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using MessageBox = System.Windows.Forms.MessageBox;

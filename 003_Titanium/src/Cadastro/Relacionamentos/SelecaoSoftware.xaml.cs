@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using MouseKeyboardLibrary;
 using Titanium.Cadastra.Relacionamentos;
-using Titanium.CompartilhaObjetos;
 using Titanium.Controles;
 using Titanium.Utilitarios;
 

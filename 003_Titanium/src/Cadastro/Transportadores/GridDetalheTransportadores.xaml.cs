@@ -8,7 +8,6 @@ using MouseKeyboardLibrary;
 using Titanium.Cadastro.TabelasBase.Municipios;
 using Titanium.Cadastro.Transportadoras;
 using Titanium.Controles;
-using Titanium.Extensoes;
 using Titanium.Utilitarios;
 
 // ReSharper disable ImplicitlyCapturedClosure

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Entity.Validation;
 using System.Linq;
 using Titanium.Cadastro.Relacionamentos;
 using Titanium.Cadastro.Transportadores;
