@@ -103,6 +103,12 @@ namespace SyvoVioTitanium
 
         #endregion Construtor
 
+        [STAThread]
+        public static void Main()
+        {
+            new App().Run();
+        }
+
         #region Eventos e Métodos
 
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)

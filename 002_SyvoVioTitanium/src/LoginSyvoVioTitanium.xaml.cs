@@ -77,7 +77,7 @@ namespace SyvoVioTitanium
                     return;
                 }
                 Login.CarregaListaParametros(Login.ContextoTitanium);
-                string ultimaEmpresaAcessada = GerenciadorParametros.ObterParametro(Login.UsuarioRegistrado, Parametros.ultimaEmpresaAcessada);
+                string ultimaEmpresaAcessada = GerenciadorParametros.ObterParametro(Login.UsuarioRegistrado, Parametros.U_ULTIMA_EMPRESA_ACESSADA);
                 short codigoUltimaEmpresaAcessada = 0;
                 short.TryParse(ultimaEmpresaAcessada, out codigoUltimaEmpresaAcessada);
 

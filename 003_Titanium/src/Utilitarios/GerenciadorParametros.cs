@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Titanium.Properties;
 
 namespace Titanium.Utilitarios {
     /// <summary>

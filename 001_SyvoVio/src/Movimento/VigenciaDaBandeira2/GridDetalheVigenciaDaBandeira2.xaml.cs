@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Titanium.Controles;
 using Titanium.ExportaTabela;
-using Titanium.Login;
+using static Titanium.Login;
 using Titanium.Relatorio;
 using Titanium.CampoSeleciona;
 
