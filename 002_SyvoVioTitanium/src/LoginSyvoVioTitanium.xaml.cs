@@ -88,7 +88,7 @@ namespace SyvoVioTitanium
                 if (erroCheck != "Ok")
                 {
                     Mouse.OverrideCursor = null;
-                    MensagemAlerta.Exibe(erroCheck, CorFundo.Vermelho);
+                    MensagemAlerta.Exibe(erroCheck, CorFundo.VERMELHO);
                 }
 
                 GerenciadorAtualizacao.AutoUpdate("AutoUpdate");
@@ -212,13 +212,13 @@ namespace SyvoVioTitanium
             statusLabel.Content = "Verificando Dados do Usuário...";
             if (string.IsNullOrEmpty(loginTextBox.Text) && Login.VersaoSistema.Contains("."))
             {
-                MensagemAlerta.Exibe("Por favor, informe o Login do Usuário...", CorFundo.Vermelho);
+                MensagemAlerta.Exibe("Por favor, informe o Login do Usuário...", CorFundo.VERMELHO);
                 loginTextBox.Focus();
                 return;
             }
             if (string.IsNullOrEmpty(senhaPasswordBox.Password) && Login.VersaoSistema.Contains("."))
             {
-                MensagemAlerta.Exibe("Por gentileza, informe a Senha do Usuário...", CorFundo.Vermelho);
+                MensagemAlerta.Exibe("Por gentileza, informe a Senha do Usuário...", CorFundo.VERMELHO);
                 senhaPasswordBox.Focus();
                 return;
             }
@@ -327,7 +327,7 @@ namespace SyvoVioTitanium
             if (!nomeBD.Contains("_") && nomeBD.ToUpper() != "TITANIUM")
             {
                 MensagemAlerta.Exibe("O nome do Banco de Dados " + nomeBD + " está fora do padrão" +
-                                 "\nfalta o caracter '_' separando o código indicador da CIDADE.", CorFundo.Laranja);
+                                 "\nfalta o caracter '_' separando o código indicador da CIDADE.", CorFundo.LARANJA);
                 if (Login.VersaoSistema.Contains("."))
                 {
                     listaNomesBDComboBox.Focus();
@@ -335,11 +335,11 @@ namespace SyvoVioTitanium
                 }
             }
             if (MensagemAlerta.Pergunta("Você tem certeza que quer INICIALIZAR" +
-                                   "\no Banco de Dados " + nomeBD + " ?", CorFundo.Amarelo, BotoesVisiveis.SimNao) == BotaoSelecao.Nao)
+                                   "\no Banco de Dados " + nomeBD + " ?", CorFundo.AMARELO, BotoesVisiveis.SIM_NAO) == BotaoSelecao.NAO)
             {
                 return;
             }
-            MensagemStatus.ExibeStatus("Inicializando o Banco de Dados \n" + nomeBD, CorFundo.Cinza);
+            MensagemStatus.ExibeStatus("Inicializando o Banco de Dados \n" + nomeBD, CorFundo.CINZA);
 
             string enderecoBanco = Settings.Default.enderecoBanco; //só para poder usar localhost
             if (Settings.Default.enderecoBanco.ToUpper() == System.Windows.Forms.SystemInformation.ComputerName.ToUpper())
@@ -367,7 +367,7 @@ namespace SyvoVioTitanium
                 GerenciadorBackup preparaBase = new GerenciadorBackup();
                 if (preparaBase.RestauraBackupSistemaArquivosLocal(caminhoBdBasico) == false)
                 {
-                    MensagemAlerta.Exibe("Ocorreu um erro ao Criar BD Zerado.\n" + preparaBase.ErroOcorrido.Message, CorFundo.Laranja);
+                    MensagemAlerta.Exibe("Ocorreu um erro ao Criar BD Zerado.\n" + preparaBase.ErroOcorrido.Message, CorFundo.LARANJA);
                     return;
                 }
 
@@ -380,11 +380,11 @@ namespace SyvoVioTitanium
                 nomeBancoDeDadosTextBox.Focus();
                 if (ex.Message.Contains("database exist"))
                 {
-                    MensagemAlerta.Exibe("O Banco de Dados " + nomeBD + " JÁ existe !", CorFundo.Vermelho);
+                    MensagemAlerta.Exibe("O Banco de Dados " + nomeBD + " JÁ existe !", CorFundo.VERMELHO);
                 }
                 else
                 {
-                    MensagemAlerta.Exibe("Erro:" + ex.Message.ToString(), CorFundo.Laranja);
+                    MensagemAlerta.Exibe("Erro:" + ex.Message.ToString(), CorFundo.LARANJA);
                 }
             }
         }

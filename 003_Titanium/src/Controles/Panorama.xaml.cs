@@ -10,7 +10,7 @@ namespace Titanium.Controles
     /// <summary>
     ///     Lógica interna para Panorama. Inicializa, e dará funcionalidades de clique para os botões.
     /// </summary>
-    public partial class Panorama : StackPanel
+    public partial class Panorama : System.Windows.Controls.StackPanel
     {
         /// <summary>
         ///     Botões principais mostrados no panorama.

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows;
 using System.Windows.Input;
-using Titanium.Utilitarios.Dados.MySQL;
 
 namespace Titanium.Controles
 {

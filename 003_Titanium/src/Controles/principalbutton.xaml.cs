@@ -7,16 +7,14 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Titanium.Interface;
 using Titanium.Utilitarios;
-using Titanium.Modelo;
 
 namespace Titanium.Controles
 {
     /// <summary>
     ///     Interaction logic for PrincipalButton.xaml
     /// </summary>
-    public partial class PrincipalButton : Button
+    public partial class PrincipalButton : System.Windows.Controls.Button
     {
         /// <summary>
         /// The three access parameters each overwrite Visibility, so whichever was assigned last

@@ -8,14 +8,13 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using Titanium.Utilitarios;
-using Titanium.Modelo;
 
 namespace Titanium.Controles
 {
     /// <summary>
     ///     Interaction logic for PrincipalSubButton.xaml
     /// </summary>
-    public partial class PrincipalSubButton : Button
+    public partial class PrincipalSubButton : System.Windows.Controls.Button
     {
         private string _parametroAcesso1;
         public Timer Temporizador;

@@ -38,14 +38,14 @@ namespace SyvoVio.Ambiente.FechaMes
 
             if (mesComboBox.SelectedValue == null)
             {
-                MensagemAlerta.Exibe("Opa! O MÊS não foi selecionado corretamente.", CorFundo.Vermelho);
+                MensagemAlerta.Exibe("Opa! O MÊS não foi selecionado corretamente.", CorFundo.VERMELHO);
                 mesComboBox.Focus();
                 return;
             }
 
             if (anoComboBox.SelectedValue == null)
             {
-                MensagemAlerta.Exibe("Opa! O ANO não foi selecionado corretamente.", CorFundo.Vermelho);
+                MensagemAlerta.Exibe("Opa! O ANO não foi selecionado corretamente.", CorFundo.VERMELHO);
                 anoComboBox.Focus();
                 return;
             }
@@ -54,8 +54,8 @@ namespace SyvoVio.Ambiente.FechaMes
             var ano = int.Parse(anoComboBox.SelectedValue.ToString());
 
             if (ano == DateTime.Today.Year)
-                if (MensagemAlerta.Pergunta("Confirma fechamento no ANO atual ?", CorFundo.Vermelho) ==
-                    BotaoSelecao.Nao)
+                if (MensagemAlerta.Pergunta("Confirma fechamento no ANO atual ?", CorFundo.VERMELHO) ==
+                    BotaoSelecao.NAO)
                 {
                     anoComboBox.Focus();
                     return;
@@ -69,7 +69,7 @@ namespace SyvoVio.Ambiente.FechaMes
             // after the date has been validated.
             if (GerenciadorFechaMes.GeracaoTxtEmAndamento)
             {
-                MensagemAlerta.Exibe("Já existe um Fechamento sendo executado. Aguarde seu término e tente novamente.", CorFundo.Laranja);
+                MensagemAlerta.Exibe("Já existe um Fechamento sendo executado. Aguarde seu término e tente novamente.", CorFundo.LARANJA);
                 return;
             }
 
@@ -115,11 +115,11 @@ namespace SyvoVio.Ambiente.FechaMes
                         if(args.Result is bool){                        
 
                         var tempoResultado = GerenciadorTempo.TempoDecorridoHhMmSs(horaInicio, DateTime.Now);
-                            MensagemAlerta.Exibe("Fechamento executado com sucesso em " + tempoResultado + ".", CorFundo.Azul);
+                            MensagemAlerta.Exibe("Fechamento executado com sucesso em " + tempoResultado + ".", CorFundo.AZUL);
                         }
                         else if (args.Result is string )
                         {
-                             MensagemAlerta.Exibe(args.Result.ToString(),CorFundo.Laranja);
+                             MensagemAlerta.Exibe(args.Result.ToString(),CorFundo.LARANJA);
                         }
                         else
                         {
@@ -144,7 +144,7 @@ namespace SyvoVio.Ambiente.FechaMes
             {
                 var newCodigoAutoriz = new Random().Next(999);
                 autorizacaoLabel.Content = "Autorização Cód." + (short)newCodigoAutoriz;
-                MensagemAlerta.Exibe("Código de Autorização NÃO INFORMADO.", CorFundo.Laranja);
+                MensagemAlerta.Exibe("Código de Autorização NÃO INFORMADO.", CorFundo.LARANJA);
                 return;
             }
             // Takes the digits after the last '.' in the label text "Autorização Cód.N".
@@ -158,7 +158,7 @@ namespace SyvoVio.Ambiente.FechaMes
             {
                 var newCodigoAutoriz = new Random().Next(999);
                 autorizacaoLabel.Content = "Autorização Cód." + (short)newCodigoAutoriz;
-                MensagemAlerta.Exibe("Código de Autorização INVÁLIDO.", CorFundo.Laranja);
+                MensagemAlerta.Exibe("Código de Autorização INVÁLIDO.", CorFundo.LARANJA);
                 return;
             }
 

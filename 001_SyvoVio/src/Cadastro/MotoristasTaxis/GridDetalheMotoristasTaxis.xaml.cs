@@ -312,7 +312,7 @@ namespace SyvoVio.Cadastro.MotoristasTaxis
                 Mouse.OverrideCursor = null;
                 MensagemAlerta.Exibe(
                     "ATENÇÃO !!! Não foi POSSÍVEL acessar a pasta ARQUIVOS_COMUNS_VALRAZO: \n" +Titanium.Login.PastaArquivosComunsValrazo,
-                    CorFundo.Vermelho, 0);
+                    CorFundo.VERMELHO, 0);
                 return;
             }
 
@@ -377,7 +377,7 @@ namespace SyvoVio.Cadastro.MotoristasTaxis
 
             if (string.IsNullOrEmpty(arquivoImagem) || !File.Exists(arquivoImagem))
             {
-                MensagemAlerta.Exibe("Arquivo da Imagem não localizado",CorFundo.Laranja);
+                MensagemAlerta.Exibe("Arquivo da Imagem não localizado",CorFundo.LARANJA);
                 return;
             }
         }

@@ -126,7 +126,7 @@ namespace SyvoVio.Cadastro.MotoristasTaxis
 
             if (retornoExclusao != "")
             {
-                MensagemAlerta.Exibe(retornoExclusao, CorFundo.Laranja);
+                MensagemAlerta.Exibe(retornoExclusao, CorFundo.LARANJA);
                 return;
             }
 
@@ -140,7 +140,7 @@ namespace SyvoVio.Cadastro.MotoristasTaxis
             // the constructor.
             ListaBaseTela.Contexto.SaveChanges();
 
-            MensagemAlerta.Exibe("Item excluído com sucesso", CorFundo.Verde);
+            MensagemAlerta.Exibe("Item excluído com sucesso", CorFundo.VERDE);
         }
 
         /// <summary>

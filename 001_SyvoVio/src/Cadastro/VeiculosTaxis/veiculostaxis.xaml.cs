@@ -86,7 +86,7 @@ namespace SyvoVio.Cadastro.VeiculosTaxis
             // counting. Fewer than 7 typed characters is rejected.
             if (placaVeiculoTextBox.Text.Replace("_","").Length < 7)
             {
-                MensagemAlerta.Exibe("Opa ! A Placa não foi preenchida corretamente !", CorFundo.Vermelha, 0);
+                MensagemAlerta.Exibe("Opa ! A Placa não foi preenchida corretamente !", CorFundo.VERMELHO, 0);
                 placaVeiculoTextBox.Focus();
                 return false;
             }
@@ -102,7 +102,7 @@ namespace SyvoVio.Cadastro.VeiculosTaxis
                 // active vehicle does not clash with itself.
                 if (Contexto.syvovio_veiculo_taxi.Any(p => p.nume_veiculo_taxi == itemAtual.nume_veiculo_taxi && (p.data_baixa == DateTime.MinValue || p.data_baixa == null) && p.codi_veiculo_taxi != itemAtual.codi_veiculo_taxi))
                 {
-                    MensagemAlerta.Exibe("Este CÓDIGO de VEÍCULO/TAXI já está ATIVO.", CorFundo.Vermelha, 0);
+                    MensagemAlerta.Exibe("Este CÓDIGO de VEÍCULO/TAXI já está ATIVO.", CorFundo.VERMELHO, 0);
                     numeroTaxiTextBox.Focus();
                     return false;
                 }
@@ -114,13 +114,13 @@ namespace SyvoVio.Cadastro.VeiculosTaxis
                 // both ends.
                 if (itemAtual.data_baixa > DateTime.Today)
                 {
-                    MensagemAlerta.Exibe("A Data de Baixa do Veículo/taxi não pode ser APÓS a data Atual.", CorFundo.Vermelha, 0);
+                    MensagemAlerta.Exibe("A Data de Baixa do Veículo/taxi não pode ser APÓS a data Atual.", CorFundo.VERMELHO, 0);
                     dataBAixaTextBox.Focus();
                     return false;
                 }
                 if (itemAtual.data_baixa < itemAtual.data_inicio)
                 {
-                    MensagemAlerta.Exibe("A Data de Baixa do Veículo/Taxi não pode ser ANTES da Data do Cadastro.", CorFundo.Vermelha, 0);
+                    MensagemAlerta.Exibe("A Data de Baixa do Veículo/Taxi não pode ser ANTES da Data do Cadastro.", CorFundo.VERMELHO, 0);
                     dataBAixaTextBox.Focus();
                     return false;
                 }
@@ -135,12 +135,12 @@ namespace SyvoVio.Cadastro.VeiculosTaxis
                     // Se o Plantão estiver aberto e não existir Data de Término:
                     if (plan.data_termino == null)
                     {
-                        MensagemAlerta.Exibe("Hum... Veículo em uso no Plantão aberto (" + dataHoraInicioPlantao + "). Antes de Baixá-lo é necessário encerrar o Plantão.", CorFundo.Vermelha, 0);
+                        MensagemAlerta.Exibe("Hum... Veículo em uso no Plantão aberto (" + dataHoraInicioPlantao + "). Antes de Baixá-lo é necessário encerrar o Plantão.", CorFundo.VERMELHO, 0);
                     }
                     // Se o Plantão estiver encerrado e a Data de Término for após a Data de Baixa:
                     else if (plan.data_termino > itemAtual.data_baixa)
                     {
-                        MensagemAlerta.Exibe("Hum... Veículo em usado no Plantão Encerrado em " + plan.data_termino.Value.ToShortDateString() + ". A Baixa do Véiculo NÃO PODE SER antes do Término do Plantão.", CorFundo.Vermelha, 0);
+                        MensagemAlerta.Exibe("Hum... Veículo em usado no Plantão Encerrado em " + plan.data_termino.Value.ToShortDateString() + ". A Baixa do Véiculo NÃO PODE SER antes do Término do Plantão.", CorFundo.VERMELHO, 0);
                     }
                     // Either kind of blocking shift stops the save.
                     return false;

@@ -98,14 +98,14 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
             // and stays open.
             if (itemAtual.data_termino.EstaPreenchido() && itemAtual.data_inicio > itemAtual.data_termino)
             {
-                MensagemAlerta.Exibe("Opa ! Data INVÁLIDA .", CorFundo.Vermelho);
+                MensagemAlerta.Exibe("Opa ! Data INVÁLIDA .", CorFundo.VERMELHO);
                 dataFimTextBox.Focus();
                 return false;
             }
 
             if (itemAtual.data_termino.EstaPreenchido() && !itemAtual.hora_termino.HasValue)
             {
-                MensagemAlerta.Exibe("Opa ! Hora de Término recusada.", CorFundo.Vermelho);
+                MensagemAlerta.Exibe("Opa ! Hora de Término recusada.", CorFundo.VERMELHO);
                 horaFimTextBox.Focus();
                 return false;
             }
@@ -113,7 +113,7 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
             // so this check passes. That case is caught by the previous check instead.
             if (itemAtual.data_inicio == itemAtual.data_termino && itemAtual.hora_inicio > itemAtual.hora_termino)
             {
-                MensagemAlerta.Exibe("Opa ! Hora de Término INVÁLIDA.", CorFundo.Vermelho);
+                MensagemAlerta.Exibe("Opa ! Hora de Término INVÁLIDA.", CorFundo.VERMELHO);
                 horaFimTextBox.Focus();
                 return false;
             }
@@ -135,7 +135,7 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
             plantaoAberto = Contexto.syvovio_plantao.FirstOrDefault(p => p.codi_veiculo_taxi == itemAtual.codi_veiculo_taxi && !p.stat_cancelado && p.data_termino == null);
             if (plantaoAberto != null && plantaoAberto.codi_plantao != itemAtual.codi_plantao)
             {
-                MensagemAlerta.Exibe("Hum... Existe um Plantão aberto para esse Veículo. É o lançamento " + plantaoAberto.codi_plantao + " de " + plantaoAberto.data_inicio.Value.ToShortDateString() + ".\nÉ necessário finalizá-lo antes de abrir um novo Plantão.", CorFundo.Laranja);
+                MensagemAlerta.Exibe("Hum... Existe um Plantão aberto para esse Veículo. É o lançamento " + plantaoAberto.codi_plantao + " de " + plantaoAberto.data_inicio.Value.ToShortDateString() + ".\nÉ necessário finalizá-lo antes de abrir um novo Plantão.", CorFundo.LARANJA);
                 codigoVeiculoTaxiTextBox.Focus();
                 return false;
             }

@@ -145,7 +145,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 
             if (itemAtual.codi_veiculo_taxi.EstaNuloOuZero())
             {
-                ("Opa ! Carro não informado.").Exibe(CorFundo.AvisoAmarelo);
+                ("Opa ! Carro não informado.").Exibe(CorFundo.AVISOAMARELO);
                 codigoVeiculoTaxiTextBox.Focus();
                 return false;
             }
@@ -153,14 +153,14 @@ namespace SyvoVio.Movimento.TicketsCorridas
             // then is not left computed from a rejected discount.
             if (itemAtual.valo_desconto > itemAtual.valo_tabela)
             {
-                ("Opa ! Desconto MAIOR que o Valor da Corrida.").Exibe(CorFundo.AvisoAmarelo);
+                ("Opa ! Desconto MAIOR que o Valor da Corrida.").Exibe(CorFundo.AVISOAMARELO);
                 itemAtual.valo_desconto = 0;
                 valorDescontoTextBox.Focus();
                 return false;
             }
             if (string.IsNullOrEmpty(itemAtual.desc_rota))
             {
-                ("Opa ! Rota/Destino não informado.").Exibe(CorFundo.AvisoAmarelo);
+                ("Opa ! Rota/Destino não informado.").Exibe(CorFundo.AVISOAMARELO);
                 nomeRotaTextBox.Focus();
                 return false;
             }
@@ -187,16 +187,16 @@ namespace SyvoVio.Movimento.TicketsCorridas
                     // time before a new one is opened.
                     if (plantao.data_termino != null && plantao.data_termino > itemAtual.data_ticket)
                     {
-                        // BotaoSelecao.Segundo is the refusing answer. The save is cancelled and
+                        // BotaoSelecao.SEGUNDO is the refusing answer. The save is cancelled and
                         // nothing has been changed yet.
-                        if (("Atenção !!! Veículo em uso no Plantão Encerrado em "+ plantao.data_termino.Value.ToShortDateString() + "\npelo Motorista "+plantao.syvovio_motorista_taxi.nome_motorista_taxi + "\n.\nPosso abrir o Plantão/Expediente para o motorista atual ?").Pergunta() == BotaoSelecao.Segundo)
+                        if (("Atenção !!! Veículo em uso no Plantão Encerrado em "+ plantao.data_termino.Value.ToShortDateString() + "\npelo Motorista "+plantao.syvovio_motorista_taxi.nome_motorista_taxi + "\n.\nPosso abrir o Plantão/Expediente para o motorista atual ?").Pergunta() == BotaoSelecao.SEGUNDO)
                         {
                             return false;
                         }
                     }
                     else
                     {
-                        if ($"Atenção... Carro em uso no Plantão aberto ({dtFormatadaInicial}).\npelo Motorista {plantao.syvovio_motorista_taxi.nome_motorista_taxi}\nPosso FINALIZAR O PLANTÃO ABERTO e ABRIR o Plantão/Expediente para o Motorista\n{motoristaComboBox.Text} ?".Pergunta() == BotaoSelecao.Segundo)
+                        if ($"Atenção... Carro em uso no Plantão aberto ({dtFormatadaInicial}).\npelo Motorista {plantao.syvovio_motorista_taxi.nome_motorista_taxi}\nPosso FINALIZAR O PLANTÃO ABERTO e ABRIR o Plantão/Expediente para o Motorista\n{motoristaComboBox.Text} ?".Pergunta() == BotaoSelecao.SEGUNDO)
                         {
                             return false;
                         }
@@ -206,7 +206,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
                 }
                 else
                 {
-                    if (("Atenção !!! Posso abrir o Plantão/Expediente para o motorista\n" + motoristaComboBox.Text + " ?").Pergunta() == BotaoSelecao.Segundo)
+                    if (("Atenção !!! Posso abrir o Plantão/Expediente para o motorista\n" + motoristaComboBox.Text + " ?").Pergunta() == BotaoSelecao.SEGUNDO)
                     {
                         return false;
                     }
@@ -656,7 +656,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
                 // so no warning is shown.
                 if ((DateTime.Now - dtFormatadaInicial).Hours > 10)
                 {
-                    ("Atenção! Motorista no Plantão a aproximadamente " + (DateTime.Now - dtFormatadaInicial).Hours + " horas.").Exibe(CorFundo.AvisoAmarelo);
+                    ("Atenção! Motorista no Plantão a aproximadamente " + (DateTime.Now - dtFormatadaInicial).Hours + " horas.").Exibe(CorFundo.AVISOAMARELO);
                 }
             }
         }

@@ -171,7 +171,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 								"Atenção !!! Veículo em uso no Plantão Encerrado em " + 
 								plantaoMotorista.data_termino.Value.ToShortDateString() +
 								"\npelo Motorista " + plantaoMotorista.syvovio_motorista_taxi.nome_motorista_taxi + 
-								"\n.\nPosso abrir o Plantão/Expediente para o motorista atual ?") == BotaoSelecao.Sim) {}
+								"\n.\nPosso abrir o Plantão/Expediente para o motorista atual ?") == BotaoSelecao.SIM) {}
 						else
 						{
 							return false;	
@@ -184,7 +184,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 								"Atenção... Carro em uso no Plantão aberto (" + dataInicioPlantao.ToString() + 
                                 ").\npelo Motorista " + plantaoMotorista.syvovio_motorista_taxi.nome_motorista_taxi +
 								"\nPosso FINALIZAR O PLANTÃO ABERTO e ABRIR o Plantão/Expediente para o Motorista\n" + 
-								motoristaComboBox.Text + " ?") == BotaoSelecao.Sim) { }
+								motoristaComboBox.Text + " ?") == BotaoSelecao.SIM) { }
 						else
 						{
 							return false;
@@ -198,7 +198,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 				else
 				{
 					if (MensagemAlerta.Pergunta("Atenção !!! Posso abrir o Plantão/Expediente para o motorista\n" + motoristaComboBox.Text + " ?")
-						== BotaoSelecao.Sim) { }
+						== BotaoSelecao.SIM) { }
 					else
 						return false;
 				}

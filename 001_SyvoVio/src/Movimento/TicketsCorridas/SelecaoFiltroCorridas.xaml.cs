@@ -103,7 +103,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
             // PropertyChanged is raised. A failed parse leaves DateTime.MinValue there.
             if (!DateTime.TryParse(dataInicialTextBox.Text, out DataInicialAtual))
             {
-                MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", a Data Inicial informada é inválida.", CorFundo.Vermelha);
+                MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", a Data Inicial informada é inválida.", CorFundo.VERMELHO);
 
                 dataInicialTextBox.Focus();
 
@@ -112,7 +112,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 
             if (!DateTime.TryParse(dataFinalTextBox.Text, out DataFinalAtual))
             {
-                MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", a Data Final informada é inválida.", CorFundo.Vermelha);
+                MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", a Data Final informada é inválida.", CorFundo.VERMELHO);
                 
                 dataFinalTextBox.Focus();
                 
@@ -122,7 +122,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
             // Equal dates pass; only a start later than the end is rejected.
             if (DataInicialAtual > DataFinalAtual)
             {
-                MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", a Data Final deve ser MAIOR que a DATA INICIAL.", CorFundo.Vermelha);
+                MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", a Data Final deve ser MAIOR que a DATA INICIAL.", CorFundo.VERMELHO);
                 
                 dataFinalTextBox.Focus();
                 

@@ -250,7 +250,7 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
                     // A non-bool result is either an error message string or an exception from the
                     // worker.
                     if (args.Result is string)
-                        MensagemAlerta.Exibe(args.Result.ToString(), CorFundo.Laranja);
+                        MensagemAlerta.Exibe(args.Result.ToString(), CorFundo.LARANJA);
 
                     else
                         ExcecaoValrazo.mostrarMensagem("Ocorreu um erro ao gerar o Relatório.", null, (Exception) args.Result,
@@ -333,8 +333,8 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
         private void sairButton_Click(object sender, RoutedEventArgs e)
         {
             if (RelatorioWorker != null && RelatorioWorker.IsBusy)
-                if (MensagemAlerta.Pergunta("Deseja Cancelar a geração do Relatório", CorFundo.Vermelho) ==
-                    BotaoSelecao.Sim)
+                if (MensagemAlerta.Pergunta("Deseja Cancelar a geração do Relatório", CorFundo.VERMELHO) ==
+                    BotaoSelecao.SIM)
                 {
                     // CancelAsync only sets CancellationPending; the loading loop never checks it,
                     // so the load continues after the window closes.

@@ -117,8 +117,8 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
             {
                 if (RelatorioWorker.IsBusy)
                 {
-                    if (MensagemAlerta.Pergunta("Deseja Cancelar a geração do Relatório", CorFundo.Erro, BotoesVisiveis.Sim_Nao) ==
-                        BotaoSelecao.Sim)
+                    if (MensagemAlerta.Pergunta("Deseja Cancelar a geração do Relatório", CorFundo.ERRO, BotoesVisiveis.SIM_NAO) ==
+                        BotaoSelecao.SIM)
                         RelatorioWorker.CancelAsync();
                 }
             }
@@ -146,7 +146,7 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
             if (!DateTime.TryParse(dataInicialTextBox.Text, out dataInicial) ||
                 !DateTime.TryParse(dataFinalTextBox.Text, out dataFinal))
             {
-                MensagemAlerta.Exibe("Período inválido", CorFundo.Erro, 0);
+                MensagemAlerta.Exibe("Período inválido", CorFundo.ERRO, 0);
                 dataInicialTextBox.Focus();
                 return;
             }
@@ -154,7 +154,7 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
             // Equal dates are allowed, which gives a one-day report.
             if (dataInicial > dataFinal)
             {
-                MensagemAlerta.Exibe("Data incial deve ser menor ou igual a data final", CorFundo.Erro, 0);
+                MensagemAlerta.Exibe("Data incial deve ser menor ou igual a data final", CorFundo.ERRO, 0);
                 dataInicialTextBox.Focus();
                 return;
             }
@@ -162,7 +162,7 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
             short motoristaSelecionado = 0;
             if (!short.TryParse(motoristaComboBox.SelectedValue.ToString(), out motoristaSelecionado))
             {
-                MensagemAlerta.Exibe("O Motorista não foi selecionado corretamente.", CorFundo.Erro, 0);
+                MensagemAlerta.Exibe("O Motorista não foi selecionado corretamente.", CorFundo.ERRO, 0);
                 motoristaComboBox.Focus();
                 return;
             }
@@ -170,7 +170,7 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
             short veiculoSelecionado = 0;
             if (!short.TryParse(veiculoComboBox.SelectedValue.ToString(), out veiculoSelecionado))
             {
-                MensagemAlerta.Exibe("O Veiculo não foi selecionado corretamente.", CorFundo.Erro, 0);
+                MensagemAlerta.Exibe("O Veiculo não foi selecionado corretamente.", CorFundo.ERRO, 0);
                 veiculoComboBox.Focus();
                 return;
             }
@@ -254,7 +254,7 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
                     if (!ListaTicketsItens.Any())
                     {
                         carregandoOperacaoParalelaImage.Visibility = Visibility.Hidden;
-                        MensagemAlerta.Exibe("Sem Lançamentos para imprimir.", CorFundo.Erro, 0);                        
+                        MensagemAlerta.Exibe("Sem Lançamentos para imprimir.", CorFundo.ERRO, 0);                        
                     }
                     else
                     {
@@ -455,7 +455,7 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
 
                 if (args.Result is string)
                 {
-                    MensagemAlerta.Exibe(args.Result.ToString(), CorFundo.Sucesso, 0);
+                    MensagemAlerta.Exibe(args.Result.ToString(), CorFundo.SUCESSO, 0);
                     return;
                 }
 
