@@ -29,7 +29,7 @@ namespace Titanium.Utilitarios
 			// it tells the user and shuts the application down.
 			if ((e.ExceptionObject as System.Exception).Message == "The underlying provider failed on Open.")
 			{
-				Microsoft.Windows.Controls.MessageBox.Show("A conexão com o banco de dados no servidor foi perdida. Será necessário carregar o Sistema novamente.\n\n\nPor favor, verifique sua conexão de rede e efetue novo Login. Em caso de dúvidas, por favor entre em contato com o Suporte Técnico Valrazo Sistemas através do telefone (99) 5555 0100.");
+				System.Windows.MessageBox.Show("A conexão com o banco de dados no servidor foi perdida. Será necessário carregar o Sistema novamente.\n\n\nPor favor, verifique sua conexão de rede e efetue novo Login. Em caso de dúvidas, por favor entre em contato com o Suporte Técnico Valrazo Sistemas através do telefone (99) 5555 0100.");
 				App.Current.Shutdown();
 			}
 			else
@@ -169,7 +169,7 @@ namespace Titanium.Utilitarios
 				// When gerarMensagemOculta is true, the text is built but nothing is shown.
 				if (!gerarMensagemOculta)
 				{
-					Microsoft.Windows.Controls.MessageBox.Show(msgTxt, "Exceção em  " + DateTime.Now.ToString() + " - " + Login.NomeSistema + " Titanium - " + Login.VersaoSistema + " Win" + (Login.Versao64Bits ? "64" : "32") + " bits");
+					System.Windows.MessageBox.Show(msgTxt, "Exceção em  " + DateTime.Now.ToString() + " - " + Login.NomeSistema + " Titanium - " + Login.VersaoSistema + " Win" + (Login.Versao64Bits ? "64" : "32") + " bits");
 				}
 			}
 			catch (Exception exi)
@@ -180,11 +180,11 @@ namespace Titanium.Utilitarios
 				{
 					if (exi.InnerException.ToString().ToUpper().Contains("UNKNOWN COLUMN"))
 					{
-						Microsoft.Windows.Controls.MessageBox.Show("Ausência de uma coluna na Estrutura.\n" + exi.InnerException?.ToString(), "Acompanhamento TÉCNICO de interrupções do Sistema...");
+						System.Windows.MessageBox.Show("Ausência de uma coluna na Estrutura.\n" + exi.InnerException?.ToString(), "Acompanhamento TÉCNICO de interrupções do Sistema...");
 					}
 					else
 					{
-						Microsoft.Windows.Controls.MessageBox.Show(exi.InnerException.ToString(), "Acompanhamento TÉCNICO de interrupções do Sistema...");
+						System.Windows.MessageBox.Show(exi.InnerException.ToString(), "Acompanhamento TÉCNICO de interrupções do Sistema...");
 					}
 				}
 			}

@@ -17,7 +17,7 @@ namespace Titanium.Ambiente.DefineParametros
     /// <summary>
     /// Interaction logic for ParametroItem.xaml
     /// </summary>
-    public partial class ParametroItem : StackPanel
+    public partial class ParametroItem : System.Windows.Controls.StackPanel
     {
         #region ATRIBUTOS
 

@@ -198,7 +198,7 @@ namespace Titanium.Ambiente.Empresa
 
         private void ParametrosButton_OnClick(object sender, RoutedEventArgs e)
         {
-            new SelecaoParametros(View.CurrentItem as sistema_empresa) {Owner = GetWindow(this)}.ShowDialog();
+            new SelecaoParametros(View.CurrentItem as sistema_empresa) {Owner = Window.GetWindow(this)}.ShowDialog();
         }
 
         private void CepTextBox_OnSourceUpdated(object sender, DataTransferEventArgs e)
@@ -228,7 +228,7 @@ namespace Titanium.Ambiente.Empresa
             // Only a UF present in UfItem opens the search, so an empty UF does nothing.
             if (uf == null || new UfItem().ListaItens.All(p => p.texto != uf))
                 return;
-            new Popup(new ListaMunicipios(uf) { ListaBaseTela = { AbertaComoPopup = true ,ComboBoxRetornoPesquisa = municipioComboBox, TipoComboBoxItem = typeof(MunicipiosItem)}}, GetWindow(this)).ShowDialog();
+            new Popup(new ListaMunicipios(uf) { ListaBaseTela = { AbertaComoPopup = true ,ComboBoxRetornoPesquisa = municipioComboBox, TipoComboBoxItem = typeof(MunicipiosItem)}}, Window.GetWindow(this)).ShowDialog();
             
             // Replacing ItemsSource can clear the selection, so the value chosen in the popup is
             // saved and restored.
@@ -316,7 +316,7 @@ namespace Titanium.Ambiente.Empresa
 
         private void cnaePesquisaButton_Click(object sender, RoutedEventArgs e)
         {
-            new Popup(new ListaCnae() { ListaBaseTela = { AbertaComoPopup = true, TextBoxRetornoPesquisa = numeroCnaeTextBox, NomeCampoRetornoPesquisa = "nume_cnae" } }, GetWindow(this)).ShowDialog();
+            new Popup(new ListaCnae() { ListaBaseTela = { AbertaComoPopup = true, TextBoxRetornoPesquisa = numeroCnaeTextBox, NomeCampoRetornoPesquisa = "nume_cnae" } }, Window.GetWindow(this)).ShowDialog();
         }
 
         private void senhaSmtpPasswordBox_PreviewKeyDown(object sender, KeyEventArgs e)

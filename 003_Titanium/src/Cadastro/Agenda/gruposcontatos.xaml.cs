@@ -9,6 +9,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using Titanium.Controles;
 using Titanium.Utilitarios;
+using StackPanel = System.Windows.Controls.StackPanel;
 
 namespace Titanium.Cadastro.Agenda
 {

@@ -6,9 +6,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 using MouseKeyboardLibrary;
 using Titanium.Cadastra.Relacionamentos;
-using Titanium.CompartilhaObjetos;
 using Titanium.Controles;
 using Titanium.Utilitarios;
+using TextBox = System.Windows.Controls.TextBox;
 
 namespace Titanium.Cadastro.Relacionamentos
 {

@@ -60,7 +60,7 @@ namespace Titanium.Cadastro.SafraEspecieSemente
             (ListaBaseTela.Contexto as TitaniumEntidades).farms_safra.DeleteObject((farms_safra)ListaBaseTela.ItemSelecionado);
             // DeleteObject only marks the row; nothing reaches the database until SaveChanges.
             ListaBaseTela.Contexto.SaveChanges();
-            Microsoft.Windows.Controls.MessageBox.Show("Item excluído com sucesso");
+            System.Windows.MessageBox.Show("Item excluído com sucesso");
         }
 
         public Boolean AplicaPesquisa(object o)
