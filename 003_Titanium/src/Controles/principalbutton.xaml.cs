@@ -14,7 +14,7 @@ namespace Titanium.Controles
     /// <summary>
     ///     Interaction logic for PrincipalButton.xaml
     /// </summary>
-    public partial class PrincipalButton : Button
+    public partial class PrincipalButton : System.Windows.Controls.Button
     {
         /// <summary>
         /// The three access parameters each overwrite Visibility, so whichever was assigned last

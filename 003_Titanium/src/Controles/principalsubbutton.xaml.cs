@@ -14,7 +14,7 @@ namespace Titanium.Controles
     /// <summary>
     ///     Interaction logic for PrincipalSubButton.xaml
     /// </summary>
-    public partial class PrincipalSubButton : Button
+    public partial class PrincipalSubButton : System.Windows.Controls.Button
     {
         private string _parametroAcesso1;
         public Timer Temporizador;

@@ -8,6 +8,7 @@ using MouseKeyboardLibrary;
 using Titanium.Cadastra.Relacionamentos;
 using Titanium.Controles;
 using Titanium.Utilitarios;
+using TextBox = System.Windows.Controls.TextBox;
 
 namespace Titanium.Cadastro.Relacionamentos
 {
