@@ -1,3 +1,4 @@
+using System.Data.Metadata.Edm;
 using System.Data.Objects.DataClasses;
 
 // Relationships of the TitaniumModelo model; EF4 reads them from the assembly.
