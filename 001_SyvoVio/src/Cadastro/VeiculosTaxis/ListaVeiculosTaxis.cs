@@ -42,16 +42,16 @@ namespace SyvoVio.Cadastro.VeiculosTaxis
             var colunas = new List<System.Windows.Controls.DataGridColumn>
                               {
                                   new ColunaTexto("Código", new System.Windows.Data.Binding("nume_veiculo_taxi"),
-                                      0.13, AlinhamentoColuna.Esquerda),
+                                      0.13, AlinhamentoColuna.ESQUERDA),
 
                                   new ColunaTexto("Placa", new System.Windows.Data.Binding("plac_veiculo"),
-                                      0.20, AlinhamentoColuna.Esquerda),
+                                      0.20, AlinhamentoColuna.ESQUERDA),
 
                                   new ColunaTexto("Veículo / Táxi", new System.Windows.Data.Binding("desc_veiculo_taxi"),
-                                      0.40, AlinhamentoColuna.Esquerda),
+                                      0.40, AlinhamentoColuna.ESQUERDA),
 
                                   new ColunaTexto("Alvará", new System.Windows.Data.Binding("nume_alvara"),
-                                      0.30, AlinhamentoColuna.Esquerda),
+                                      0.30, AlinhamentoColuna.ESQUERDA),
 
                                   new ColunaTexto("Baixa",
                                       new System.Windows.Data.Binding("data_baixa")
@@ -59,7 +59,7 @@ namespace SyvoVio.Cadastro.VeiculosTaxis
                                               StringFormat = "{0:d}",
                                               Converter = new ConversorDataNulo()
                                           },
-                                      0.20, AlinhamentoColuna.Esquerda),
+                                      0.20, AlinhamentoColuna.ESQUERDA),
 
                               };
 

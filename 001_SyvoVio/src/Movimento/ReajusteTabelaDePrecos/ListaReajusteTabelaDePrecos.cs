@@ -50,12 +50,12 @@ namespace SyvoVio.Movimento.ReajusteTabelaDePrecos
 
             var colunas = new List<DataGridColumn>
                           {
-                              new ColunaTexto("Lançto", new Binding("codi_reajuste_tabela"), 0.07, AlinhamentoColuna.Centro),
-                              new ColunaTexto("Nome / Motivo", new Binding("nome_motivo"), 0.30, AlinhamentoColuna.Esquerda),
-                              new ColunaTexto("Data Reajuste", new Binding("data_reajuste") { StringFormat = "{0:d}" }, 0.1, AlinhamentoColuna.Direita),
-                              new ColunaTexto("Hora Reajuste", new Binding("hora_reajuste"), 0.1, AlinhamentoColuna.Direita),
-                              new ColunaTexto("Registrado por", new Binding("sistema_usuario.nome_usuario"), 0.2, AlinhamentoColuna.Esquerda),
-                              new ColunaTexto("Canc", new Binding("stat_cancelado") { Converter = new ConversorSituacaoCancelado() },0.06, AlinhamentoColuna.Esquerda)
+                              new ColunaTexto("Lançto", new Binding("codi_reajuste_tabela"), 0.07, AlinhamentoColuna.CENTRO),
+                              new ColunaTexto("Nome / Motivo", new Binding("nome_motivo"), 0.30, AlinhamentoColuna.ESQUERDA),
+                              new ColunaTexto("Data Reajuste", new Binding("data_reajuste") { StringFormat = "{0:d}" }, 0.1, AlinhamentoColuna.DIREITA),
+                              new ColunaTexto("Hora Reajuste", new Binding("hora_reajuste"), 0.1, AlinhamentoColuna.DIREITA),
+                              new ColunaTexto("Registrado por", new Binding("sistema_usuario.nome_usuario"), 0.2, AlinhamentoColuna.ESQUERDA),
+                              new ColunaTexto("Canc", new Binding("stat_cancelado") { Converter = new ConversorSituacaoCancelado() },0.06, AlinhamentoColuna.ESQUERDA)
                           };
 
             // Agora cria a tela para a Lista de Objetos e demais componentes

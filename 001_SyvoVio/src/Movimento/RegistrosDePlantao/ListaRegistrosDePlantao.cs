@@ -58,22 +58,22 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
             var colunas = new List<DataGridColumn>
             {
                 new ColunaTexto("Lançto", new Binding("codi_plantao"), 0.07,
-                    AlinhamentoColuna.Direita),
+                    AlinhamentoColuna.DIREITA),
                 new ColunaTexto("Motorista", new Binding("syvovio_motorista_taxi.nome_motorista_taxi"), 0.3,
-                    AlinhamentoColuna.Esquerda),
+                    AlinhamentoColuna.ESQUERDA),
                 new ColunaTexto("Carro", new Binding("syvovio_veiculo_taxi.desc_veiculo_taxi"), 0.2,
-                    AlinhamentoColuna.Esquerda),
+                    AlinhamentoColuna.ESQUERDA),
                 new ColunaTexto("Início", new Binding("data_inicio") { StringFormat = "{0:d}" }, 0.1,
-                    AlinhamentoColuna.Centro),
-                new ColunaTexto("Hr.Início", new Binding("hora_inicio"), 0.1, AlinhamentoColuna.Centro),
+                    AlinhamentoColuna.CENTRO),
+                new ColunaTexto("Hr.Início", new Binding("hora_inicio"), 0.1, AlinhamentoColuna.CENTRO),
                 new ColunaTexto("Registrado por", new Binding("sistema_usuario.nome_usuario"), 0.2,
-                    AlinhamentoColuna.Esquerda),
+                    AlinhamentoColuna.ESQUERDA),
                 new ColunaTexto("Término", new Binding("data_termino") { StringFormat = "{0:d}" }, 0.1,
-                    AlinhamentoColuna.Centro),
-                new ColunaTexto("Hrs.Término", new Binding("hora_termino"), 0.1, AlinhamentoColuna.Centro),
+                    AlinhamentoColuna.CENTRO),
+                new ColunaTexto("Hrs.Término", new Binding("hora_termino"), 0.1, AlinhamentoColuna.CENTRO),
                 new ColunaTexto("Canc",
                     new Binding("stat_cancelado") { Converter = new ConversorSituacaoCancelado() }, 0.06,
-                    AlinhamentoColuna.Esquerda)
+                    AlinhamentoColuna.ESQUERDA)
             };
 
             ListaBaseTela = new ListaBase(Titulo, Contexto, Colecao, colunas)

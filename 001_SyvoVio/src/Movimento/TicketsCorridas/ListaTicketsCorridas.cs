@@ -34,15 +34,15 @@ namespace SyvoVio.Movimento.TicketsCorridas
          // adiciona as colunas da lista
           List<DataGridColumn> listaDataGridColumn = new List<DataGridColumn>
          {
-             new ColunaTexto("Ticket", new Binding("codi_ticket_corrida"), 0.07,AlinhamentoColuna.Direita),                             
-             new ColunaTexto("Data", new Binding("data_ticket") {StringFormat = "{0:d}"}, 0.10,AlinhamentoColuna.Centro), 
-             new ColunaTexto("Hora", new Binding("hora_ticket"), 0.10,AlinhamentoColuna.Centro),                             
-             new ColunaTexto("Motorista", new Binding("syvovio_motorista_taxi.nome_motorista_taxi"), 0.30,AlinhamentoColuna.Esquerda),               
-             new ColunaTexto("Carro", new Binding("syvovio_veiculo_taxi.desc_veiculo_taxi"), 0.20,AlinhamentoColuna.Esquerda),               
-             new ColunaTexto("Rota / Destino", new Binding("desc_rota"), 0.50,AlinhamentoColuna.Esquerda),               
-             new ColunaTexto("Bandeira", new Binding("tipo_bandeira"), 0.08,AlinhamentoColuna.Centro), 
-             new ColunaComposta("Valor", "valo_liquido", 0.09, AlinhamentoColuna.Direita) {BindingTexto = new Binding("valo_liquido") { StringFormat = "{0:c}" }, BindingFrente = new Binding("stat_cancelado") { Converter = new Utilitarios.ConversorCorCancelado() }},
-             new ColunaTexto("Canc", new Binding("stat_cancelado") { Converter = new Utilitarios.ConversorSituacaoCancelado() }, 0.06,AlinhamentoColuna.Esquerda)             
+             new ColunaTexto("Ticket", new Binding("codi_ticket_corrida"), 0.07,AlinhamentoColuna.DIREITA),                             
+             new ColunaTexto("Data", new Binding("data_ticket") {StringFormat = "{0:d}"}, 0.10,AlinhamentoColuna.CENTRO), 
+             new ColunaTexto("Hora", new Binding("hora_ticket"), 0.10,AlinhamentoColuna.CENTRO),                             
+             new ColunaTexto("Motorista", new Binding("syvovio_motorista_taxi.nome_motorista_taxi"), 0.30,AlinhamentoColuna.ESQUERDA),               
+             new ColunaTexto("Carro", new Binding("syvovio_veiculo_taxi.desc_veiculo_taxi"), 0.20,AlinhamentoColuna.ESQUERDA),               
+             new ColunaTexto("Rota / Destino", new Binding("desc_rota"), 0.50,AlinhamentoColuna.ESQUERDA),               
+             new ColunaTexto("Bandeira", new Binding("tipo_bandeira"), 0.08,AlinhamentoColuna.CENTRO), 
+             new ColunaComposta("Valor", "valo_liquido", 0.09, AlinhamentoColuna.DIREITA) {BindingTexto = new Binding("valo_liquido") { StringFormat = "{0:c}" }, BindingFrente = new Binding("stat_cancelado") { Converter = new Utilitarios.ConversorCorCancelado() }},
+             new ColunaTexto("Canc", new Binding("stat_cancelado") { Converter = new Utilitarios.ConversorSituacaoCancelado() }, 0.06,AlinhamentoColuna.ESQUERDA)             
           };
 
           // Cria a ListaBase, passando os parametros de personalizacao 

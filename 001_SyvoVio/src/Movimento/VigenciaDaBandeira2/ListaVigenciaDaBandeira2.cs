@@ -75,15 +75,15 @@ namespace SyvoVio.Movimento.VigenciaDaBandeira2
 
             List<DataGridColumn> Colunas = new List<DataGridColumn>()
             {
-                new ColunaTexto("Lançto"        , new Binding("codi_vigencia_bandeira2")            , 0.07, AlinhamentoColuna.Direita),
-                new ColunaTexto("Nome / Motivo" , new Binding("nome_motivo")                        , 0.30, AlinhamentoColuna.Esquerda),
-                new ColunaTexto("Início"        , new Binding("data_inicio") { StringFormat = "{0:d}" }     , 0.10, AlinhamentoColuna.Centro),
-                new ColunaTexto("Hr.Início"     , new Binding("hora_inicio")                                , 0.10, AlinhamentoColuna.Centro),
-                new ColunaTexto("Registrado por", new Binding("sistema_usuario.nome_usuario")       , 0.20, AlinhamentoColuna.Esquerda),
-                new ColunaTexto("Término"       , new Binding("data_termino")  { StringFormat = "{0:d}" }   , 0.10, AlinhamentoColuna.Centro),
-                new ColunaTexto("Hrs.Término"   , new Binding("hora_termino")                               , 0.10, AlinhamentoColuna.Centro),
+                new ColunaTexto("Lançto"        , new Binding("codi_vigencia_bandeira2")            , 0.07, AlinhamentoColuna.DIREITA),
+                new ColunaTexto("Nome / Motivo" , new Binding("nome_motivo")                        , 0.30, AlinhamentoColuna.ESQUERDA),
+                new ColunaTexto("Início"        , new Binding("data_inicio") { StringFormat = "{0:d}" }     , 0.10, AlinhamentoColuna.CENTRO),
+                new ColunaTexto("Hr.Início"     , new Binding("hora_inicio")                                , 0.10, AlinhamentoColuna.CENTRO),
+                new ColunaTexto("Registrado por", new Binding("sistema_usuario.nome_usuario")       , 0.20, AlinhamentoColuna.ESQUERDA),
+                new ColunaTexto("Término"       , new Binding("data_termino")  { StringFormat = "{0:d}" }   , 0.10, AlinhamentoColuna.CENTRO),
+                new ColunaTexto("Hrs.Término"   , new Binding("hora_termino")                               , 0.10, AlinhamentoColuna.CENTRO),
                 new ColunaTexto("Canc"          , new Binding("stat_cancelado"){Converter = new ConversorSituacaoCancelado()}
-                                                                                                    , 0.06, AlinhamentoColuna.Esquerda)
+                                                                                                    , 0.06, AlinhamentoColuna.ESQUERDA)
 
             };
 

@@ -314,14 +314,14 @@ namespace Titanium.Cadastro.Funcionarios
 
         private void cargoPesquisaButton_OnClick(object sender, RoutedEventArgs e)
         {
-            IListaCadastro lista = new ListaCargos {ListaBaseTela = {AbertaComoPopup = true, ComboBoxRetornoPesquisa = cargoComboBox, TipoComboBoxItem = typeof(CargosItem)}};
+            var lista = new ListaCargos {ListaBaseTela = {AbertaComoPopup = true, ComboBoxRetornoPesquisa = cargoComboBox, TipoComboBoxItem = typeof(CargosItem)}};
             var janelaPopup = new Popup(lista, Window.GetWindow(this));
             janelaPopup.ShowDialog();
         }
 
         private void usuarioPesquisaButton_OnClick(object sender, RoutedEventArgs e)
         {
-            IListaCadastro lista = new ListaUsuarios { ListaBaseTela = { AbertaComoPopup = true, ComboBoxRetornoPesquisa = usuarioComboBox, TipoComboBoxItem = typeof(UsuarioItem) } };
+            var lista = new ListaUsuarios { ListaBaseTela = { AbertaComoPopup = true, ComboBoxRetornoPesquisa = usuarioComboBox, TipoComboBoxItem = typeof(UsuarioItem) } };
             var janelaPopup = new Popup(lista, Window.GetWindow(this));
             janelaPopup.ShowDialog();
         }
@@ -452,7 +452,7 @@ namespace Titanium.Cadastro.Funcionarios
             // rebuilt after it closes and the value picked there is reapplied.
             if (ufSelecionado != null && !(new UfItem().ListaItens.All(p => p.texto != ufSelecionado)))
             {
-                IListaCadastro lista = new ListaMunicipios(ufSelecionado)
+                var lista = new ListaMunicipios(ufSelecionado)
                 {
                     ListaBaseTela = { AbertaComoPopup = true, ComboBoxRetornoPesquisa = municipioComboBox, TipoComboBoxItem = typeof(MunicipiosItem) }
                 };
@@ -604,7 +604,7 @@ namespace Titanium.Cadastro.Funcionarios
 
         private void departamentoSetorPesquisaButton_Click(object sender, RoutedEventArgs e)
         {
-            IListaCadastro lista = new ListaDepartamentoSetor(Contexto)
+            var lista = new ListaDepartamentoSetor(Contexto)
             {
                 ListaBaseTela = { AbertaComoPopup = true, ComboBoxRetornoPesquisa = departamentoSetorComboBox, TipoComboBoxItem = typeof(DepartamentoSetorItem) }
             };
@@ -625,7 +625,7 @@ namespace Titanium.Cadastro.Funcionarios
             // (0) or equal to the department's. Group rows appear in the search but are refused by
             // ItemPesquisaValido, while the combo filter drops them by requiring nume_nivel_quarto
             // other than 0.
-            IListaCadastro lista = new ListaContaOperacional(p => (p as cash_conta_operacional).tipo_natureza_conta == "D" &&
+            var lista = new ListaContaOperacional(p => (p as cash_conta_operacional).tipo_natureza_conta == "D" &&
                     (((p as cash_conta_operacional).codi_centro_custo_padrao != 0 &&
                     (p as cash_conta_operacional).codi_centro_custo_padrao == departamentoExistente.codi_centro_custo) || ((p as cash_conta_operacional).codi_centro_custo_padrao == 0)))
             {
