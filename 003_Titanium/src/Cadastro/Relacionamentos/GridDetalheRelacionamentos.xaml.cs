@@ -10,7 +10,6 @@ using System.Windows.Media;
 using MouseKeyboardLibrary;
 using Titanium.Controles;
 using Titanium.Utilitarios;
-using DataGridColumn = Titanium.Controles.DataGridColumn;
 using Keys = System.Windows.Forms.Keys;
 
 namespace Titanium.Cadastro.Relacionamentos

@@ -11,7 +11,6 @@ using MahApps.Metro.Controls;
 using Titanium.Cadastro.Relacionamentos.Relatorios;
 using Titanium.Controles;
 using Titanium.Utilitarios;
-using MessageBox = Titanium.Controles.MessageBox;
 
 namespace Titanium.Cadastro.Relacionamentos
 {
