@@ -10,7 +10,6 @@ using System.Windows.Input;
 using Titanium.Cadastro.Relacionamentos.Relatorios;
 using Titanium.Controles;
 using Titanium.Utilitarios;
-using MessageBox = Titanium.Controles.MessageBox;
 
 namespace Titanium.Cadastro.Relacionamentos
 {
