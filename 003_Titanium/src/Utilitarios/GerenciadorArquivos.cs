@@ -1,7 +1,7 @@
 using Ionic.Zip;
-using SharpCompress.Archive;
+using SharpCompress.Archives;
 using SharpCompress.Common;
-using SharpCompress.Writer;
+using SharpCompress.Writers;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -308,7 +308,7 @@ namespace Titanium.Utilitarios
 
 				foreach (IArchiveEntry entry in rarArchive.Entries)
 					if (CaminhoDentroDaPasta(diretorio, entry.Key))
-						entry.WriteToDirectory(diretorio, ExtractOptions.ExtractFullPath | ExtractOptions.Overwrite);
+						entry.WriteToDirectory(diretorio, new ExtractionOptions { ExtractFullPath = true, Overwrite = true });
 			}
 			catch (Exception e)
 			{
