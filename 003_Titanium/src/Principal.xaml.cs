@@ -16,7 +16,6 @@ using MahApps.Metro.Controls;
 using MySql.Data.MySqlClient;
 using Titanium.Controles;
 using Titanium.Utilitarios;
-using Titanium.Utilitarios.ModelContexts;
 
 namespace Titanium
 {

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Input;
 using Titanium.Utilitarios;
-using Titanium.Utilitarios.Dados.MySQL;
 using CrystalDecisions.Shared;
 
 namespace Titanium.Controles
@@ -139,7 +138,7 @@ namespace Titanium.Controles
                     if (!relatorio.ClasseRelatorio.ToString().Contains("80mm") && !relatorio.ClasseRelatorio.ToString().Contains("Etiqueta"))
                     {
                         relatorio.ClasseRelatorio.PrintOptions.DissociatePageSizeAndPrinterPaperSize = true;
-                        relatorio.ClasseRelatorio.PrintOptions.PaperSize = PaperSize.PaperA4;
+                        relatorio.ClasseRelatorio.PrintOptions.PaperSize = CrystalDecisions.Shared.PaperSize.PaperA4;
                     }
                 }
                 catch (Exception)
