@@ -29,6 +29,9 @@ namespace Titanium
         Titanium_Movimento_CartaFreteTL = 20,
         Titanium_Movimento_MarcacaoPontoTL = 21,
         Titanium_Movimento_MarcacaoPonto_Utiliza_horario2_SN = 22,
+        Titanium_Cadastro_MunicipiosTL = 23,
+        Titanium_Cadastro_CnaeTL = 24,
+        Titanium_Cadastro_CentroDeCustosTL = 25,
     }
 
     /// <summary>

@@ -80,9 +80,9 @@ namespace Titanium.Controles
             DefineEdicao(false);
         }
 
-        public void AdicionaSubTituloCabecalho(string subTitulo)
+        public void AdicionaSubTituloCabecalho(string subTitulo, System.Windows.Media.Brush fundo = null, System.Windows.Media.Brush frente = null, double tamanhoFonte = 16)
         {
-            CabecalhoStackPanel.Children.Add(new Label { Content = subTitulo, FontSize = 16, FontWeight = FontWeights.SemiBold, Foreground = System.Windows.Media.Brushes.DimGray, VerticalAlignment = VerticalAlignment.Center });
+            CabecalhoStackPanel.Children.Add(new Label { Content = subTitulo, FontSize = tamanhoFonte, FontWeight = FontWeights.SemiBold, Background = fundo ?? System.Windows.Media.Brushes.Transparent, Foreground = frente ?? System.Windows.Media.Brushes.DimGray, VerticalAlignment = VerticalAlignment.Center });
         }
 
         private void alterarButton_Click(object sender, RoutedEventArgs e)

@@ -149,11 +149,11 @@ namespace Titanium.Controles
             // TryParse writes 0 into the out variable on failure, so the initial 10 never
             // survives. A missing, unparsable or zero parameter falls through to the
             // screen-resolution value, which is saved so the next list reads it.
-            short.TryParse(GerenciadorParametros.ObterParametro(PontoDeAcesso: Login.PontoDeAcesso, parametro: Parametros.P_QUANTIDADE_DE_LINHAS_EXIBIR_NA_TELA_DE_LANCAMENTOS), out QuantidadeLinhasExibir);
+            short.TryParse(GerenciadorParametros.ObterParametro(pontoDeAcesso: Login.PontoDeAcesso, parametro: Parametros.P_QUANTIDADE_DE_LINHAS_EXIBIR_NA_TELA_DE_LANCAMENTOS), out QuantidadeLinhasExibir);
             if (QuantidadeLinhasExibir == 0)
             {
                 QuantidadeLinhasExibir = GerenciadorHardware.ResolucaoTela();
-                GerenciadorParametros.DefineParametro(PontoDeAcesso: Login.PontoDeAcesso, parametro: Parametros.P_QUANTIDADE_DE_LINHAS_EXIBIR_NA_TELA_DE_LANCAMENTOS, conteudo: QuantidadeLinhasExibir.ToString());
+                GerenciadorParametros.DefineParametro(pontoDeAcesso: Login.PontoDeAcesso, parametro: Parametros.P_QUANTIDADE_DE_LINHAS_EXIBIR_NA_TELA_DE_LANCAMENTOS, valor: QuantidadeLinhasExibir.ToString());
             }
 
             // Each row is given 30 units: 10 rows give a height of 300.

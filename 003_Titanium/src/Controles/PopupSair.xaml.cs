@@ -116,7 +116,7 @@ namespace Titanium.Controles
                                                                                   {
                                                                                       backupWorker.ReportProgress(0, gerenciadorBackup.TarefaAtual);
                                                                                   };
-                                       if (gerenciadorBackup.ExecutaBackupFTP(fimDoDia: true))
+                                       if (gerenciadorBackup.ExecutaBackupFTP())
                                        {
                                            args.Result = true;
                                        }

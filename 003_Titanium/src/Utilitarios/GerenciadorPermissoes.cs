@@ -19,7 +19,7 @@ namespace Titanium.Utilitarios
         /// denial can be overridden through the administrator dialog. Otherwise a warning is shown
         /// only when exibeAviso is set.
         /// </summary>
-        public static bool UsuarioAtualPossui(Enum operacao, TipoPermissao permissao, Window origem = null, bool solicitaAdministrador = false, bool exibeAviso = false)
+        public static bool UsuarioAtualPossui(Enum operacao, TipoPermissao permissao = TipoPermissao.Sim, Window origem = null, bool solicitaAdministrador = false, bool exibeAviso = false)
         {
             // This login is granted everything without reading the matrix.
             if (Login.UsuarioRegistrado.logi_usuario == "TPS")

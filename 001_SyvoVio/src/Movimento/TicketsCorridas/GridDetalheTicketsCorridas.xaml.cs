@@ -373,9 +373,9 @@ namespace SyvoVio.Movimento.TicketsCorridas
             {
                 itemAtual.tipo_bandeira = 2;
             }
-            else if (string.IsNullOrEmpty(itemAtual.data_ticket.Value.EhFeriado()) == false)
+            else if (string.IsNullOrEmpty(GerenciadorData.EhFeriado(itemAtual.data_ticket.Value)) == false)
             {
-                if (itemAtual.data_ticket.Value.EhFeriado().Contains("QUARTA-FEIRA DE CINZAS"))
+                if (GerenciadorData.EhFeriado(itemAtual.data_ticket.Value).Contains("QUARTA-FEIRA DE CINZAS"))
                 {
                     itemAtual.tipo_bandeira = (short) (itemAtual.hora_ticket >= new TimeSpan(12, 0, 0) ? 1 : 2);
                 }

@@ -99,7 +99,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 			valorLiquidoLabel.Content = "0,00";
 
 			valorTabelaTextBox.Focusable = false;
-			motoristaComboBox.ItemsSource = new MotoristasTaxisItem(p => p.esta_inativo == null || p.esta_inativo == false).ListaItens;
+			motoristaComboBox.ItemsSource = new MotoristasTaxisItem(p => p.esta_inativo == null || p.esta_inativo == false, "").ListaItens;
 
 			FechaPlantao24Hrs();
 			verificaBandeira();
@@ -556,7 +556,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 				{
 					// With no open shift, the list shows only vehicles with no data_baixa (null or
 					// MinValue), and the selection is cleared.
-					veiculoTaxiComboBox.ItemsSource = new VeiculosTaxisItem(p => p.data_baixa == null || p.data_baixa == DateTime.MinValue).ListaItens;
+					veiculoTaxiComboBox.ItemsSource = new VeiculosTaxisItem(p => p.data_baixa == null || p.data_baixa == DateTime.MinValue, "").ListaItens;
 					itemAtual.codi_veiculo_taxi = 0;
 					veiculoTaxiComboBox.SelectedValue = null;
 				}

@@ -128,7 +128,7 @@ namespace Titanium.Ambiente.CopiasSeguranca
                         else
                         {
                             (Owner as Principal).StatusAtual = "";
-                            ExcecaoValrazo.mostrarMensagem("Ocorreu um erro ao restaurar a cópia de segurança.", exception: (Exception) args.Result);
+                            ExcecaoValrazo.mostrarMensagem("Ocorreu um erro ao restaurar a cópia de segurança.", null, (Exception) args.Result);
                         }
                         // The window closes in both outcomes, so it never stays hidden and open.
                         Close();

@@ -114,7 +114,7 @@ namespace Titanium.Ambiente.CopiasSeguranca
                         {
                             // In this branch the status line is cleared after the error message is
                             // shown, the reverse of the success branch.
-                            ExcecaoValrazo.mostrarMensagem("Ocorreu um erro ao efetuar a cópia de segurança.", exception: (Exception) args.Result);
+                            ExcecaoValrazo.mostrarMensagem("Ocorreu um erro ao efetuar a cópia de segurança.", null, (Exception) args.Result);
                             (Owner as Principal).StatusAtual = "";
                         }
                         Close();
@@ -166,7 +166,7 @@ namespace Titanium.Ambiente.CopiasSeguranca
                     }
                     else
                     {
-                        ExcecaoValrazo.mostrarMensagem("Ocorreu um erro ao efetuar a cópia de segurança.", exception: (Exception) args.Result);
+                        ExcecaoValrazo.mostrarMensagem("Ocorreu um erro ao efetuar a cópia de segurança.", null, (Exception) args.Result);
                         (Owner as Principal).StatusAtual = "";
                     }
 

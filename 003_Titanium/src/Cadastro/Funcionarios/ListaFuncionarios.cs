@@ -172,9 +172,9 @@ namespace Titanium.Cadastro.Funcionarios
             // Titles 1 and 3 hold the values written by exibeFiltrosAtivos, so this order must be
             // kept.
             ListaBaseTela.AdicionaNovoTituloFiltro("Status");
-            ListaBaseTela.AdicionaNovoTituloFiltro("", brush: Brushes.Green);
+            ListaBaseTela.AdicionaNovoTituloFiltro("", fundo: Brushes.Green);
             ListaBaseTela.AdicionaNovoTituloFiltro("Centro de Custos");
-            ListaBaseTela.AdicionaNovoTituloFiltro("", brush: Brushes.Green);
+            ListaBaseTela.AdicionaNovoTituloFiltro("", fundo: Brushes.Green);
 
             AddChild(ListaBaseTela);
 

@@ -114,19 +114,19 @@ namespace Titanium.Cadastro.PontoAcesso
             // the variable already holds "S".
             multiBancoCheckBox.IsChecked = multiBanco == "S";
 
-            if (GerenciadorParametros.ObterParametro(empresaCodigo: Login.EmpresaRegistrada, param: Parametros.E_UTILIZA_PEDIDO_DE_BEBIDA_NO_BAR_DO_RESTAURANTE_SN) != "S")
+            if (GerenciadorParametros.ObterParametro(empresa: Login.EmpresaRegistrada, parametro: Parametros.E_UTILIZA_PEDIDO_DE_BEBIDA_NO_BAR_DO_RESTAURANTE_SN) != "S")
             {
                 impressoraBebidaStackPanel.Visibility = Visibility.Collapsed;
             }
 
-            if (GerenciadorParametros.ObterParametro(empresaCodigo: Login.EmpresaRegistrada, Parametros.E_UTILIZA_PEDIDO_DE_PRATO_NA_COZINHA_DO_RESTAURANTE_SN) != "S")
+            if (GerenciadorParametros.ObterParametro(empresa: Login.EmpresaRegistrada, Parametros.E_UTILIZA_PEDIDO_DE_PRATO_NA_COZINHA_DO_RESTAURANTE_SN) != "S")
             {
 	            impressoraCozinhaStackPanel.Visibility = Visibility.Collapsed;
             }
 
             // This parameter is read with Login.ClienteValrazo, while the two above use
             // Login.EmpresaRegistrada.
-            if (GerenciadorParametros.ObterParametro(empresaCodigo: Login.ClienteValrazo, Parametros.C_UTILIZA_MANIFESTACAO_DESTINATARIO_DFE_SN) != "S")
+            if (GerenciadorParametros.ObterParametro(clienteValrazo: Login.ClienteValrazo, Parametros.C_UTILIZA_MANIFESTACAO_DESTINATARIO_DFE_SN) != "S")
             {
                 manifestacaoDfeAutoStackPanel.Visibility = Visibility.Collapsed;
             }

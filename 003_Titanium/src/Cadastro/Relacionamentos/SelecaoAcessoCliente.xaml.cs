@@ -382,7 +382,7 @@ namespace Titanium.Cadastro.Relacionamentos
             documento.ClasseRelatorio.SetDataSource(lista.OrderBy(p => p.nomeRazaoSocial));
             documento.DefineParametro("FiltroRelatorio", filtro);
             documento.FonteDeDadosLocal = true;
-            new Report(documento);
+            new Report(documento, true);
         }
 
         private void PesquisaTextBox_OnTextChanged(object sender, TextChangedEventArgs e)

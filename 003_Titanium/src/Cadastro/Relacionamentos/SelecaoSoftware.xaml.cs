@@ -93,7 +93,7 @@ namespace Titanium.Cadastro.Relacionamentos
                 return;
             }
 
-            var selecao = new SelecaoLicencaSoftwareItem(Contexto, RelacionamentoAtual.codi_relacionamento);
+            var selecao = new SelecaoLicencaSoftwareItem(Contexto, RelacionamentoAtual.codi_relacionamento, null, null);
             selecao.SelecaoSucesso += (b, c) =>
             {
                 // Grava as informações de forma persistente

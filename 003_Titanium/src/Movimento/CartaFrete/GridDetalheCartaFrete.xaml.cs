@@ -113,7 +113,7 @@ namespace Titanium.Movimento.CartaFrete
 
         private void transportadorPesquisaButton_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            new Popup(new ListaTransportadores()
+            new Popup(new ListaTransportadores(Contexto)
             {
                 ListaBaseTela =
                 {
@@ -145,7 +145,7 @@ namespace Titanium.Movimento.CartaFrete
 
             relatorio.Parametros.Clear();
             relatorio.ClasseRelatorio.SetDataSource(lista);
-            new Report(relatorio);
+            new Report(relatorio, true);
         }
 
         private void clienteButton_Click(object sender, System.Windows.RoutedEventArgs e)

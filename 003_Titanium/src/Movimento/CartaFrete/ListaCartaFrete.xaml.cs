@@ -177,7 +177,7 @@ namespace Titanium.Movimento.CartaFrete
 
             relatorio.Parametros.Clear();
             relatorio.ClasseRelatorio.SetDataSource(lista);
-            new Report(relatorio);
+            new Report(relatorio, true);
         }
 
 

@@ -275,7 +275,7 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
 
                         // The logo comes from a company parameter and is printed before the ticket
                         // header.
-                        string logoTickets = GerenciadorParametros.ObterParametro(Login.EmpresaRegistrada, Parametros.LogoTickets);
+                        string logoTickets = GerenciadorParametros.ObterParametro(Login.EmpresaRegistrada, Parametros.E_NOME_ARQUIVO_IMAGEM_EXTRA);
 
                         using (var dbSyvoVio = new SyvoVioEntidades(Login.ConexaoStringSyvoVio))
                         {

@@ -392,7 +392,7 @@ namespace Titanium.Cadastro.Relacionamentos.Relatorios
             // The report receives the text built in nomeList through this parameter.
             relatorio.DefineParametro("FiltroRelatorio", nomeList);
             relatorio.FonteDeDadosLocal = true;
-            new Report(relatorio);
+            new Report(relatorio, true);
         }
 
         private void Window_PreviewKeyDown(object sender, KeyEventArgs e)

@@ -39,7 +39,7 @@ namespace Titanium.Cadastro.VeiculosMaquinasImobilizado.Relatorios
                     titulo: "Lista de Veículos, Máquinas e Imobilizado",
                     descricao: "Lista os veículos, máquinas e imobilizado, por ordem alfabética.",
                     classeRelatorio: new VeiculosMaquinasImoveisSintetico(),
-                    usarDadosWeb: false
+                    fonteDeDadosLocal: false
                 )
             );
 
@@ -78,7 +78,7 @@ namespace Titanium.Cadastro.VeiculosMaquinasImobilizado.Relatorios
 
             // Key 0 means no category filter. The query in the report handler treats 0 as "every
             // category".
-            itensConsulta.Insert(0, new ItemCaixaCombinacao(chaveTexto: null, chaveNumerica: 0, "TODAS"));
+            itensConsulta.Insert(0, new ItemCaixaCombinacao(chaveCaractere: null, chaveNumerica: 0, "TODAS"));
 
             this.categoriaImobilizadoComboBox.ItemsSource = itensConsulta;
             // Starts on "TODAS", so SelectedValue is not null unless the user clears the
@@ -116,7 +116,7 @@ namespace Titanium.Cadastro.VeiculosMaquinasImobilizado.Relatorios
                 MensagemAlerta.Exibe
                 (
                     mensagem: $"{Login.UsuarioRegistrado.nome_usuario}, nenhum relatório válido foi selecionado.",
-                    corFundo: CorFundo.CINZA
+                    tipo: CorFundo.CINZA
                 );
 
                 return;
@@ -129,7 +129,7 @@ namespace Titanium.Cadastro.VeiculosMaquinasImobilizado.Relatorios
                 MensagemAlerta.Exibe
                 (
                     mensagem: $"{Login.UsuarioRegistrado.nome_usuario}, selecione a Categoria do Imobilizado corretamente.",
-                    corFundo: CorFundo.CINZA
+                    tipo: CorFundo.CINZA
                 );
 
                 this.categoriaImobilizadoComboBox.Focus();
@@ -248,7 +248,7 @@ namespace Titanium.Cadastro.VeiculosMaquinasImobilizado.Relatorios
                 MensagemAlerta.Exibe
                 (
                     mensagem: "Sem lançamentos para imprimir !",
-                    corFundo: CorFundo.CINZA
+                    tipo: CorFundo.CINZA
                 );
 
                 return;
@@ -312,22 +312,22 @@ namespace Titanium.Cadastro.VeiculosMaquinasImobilizado.Relatorios
 
             // Joined as category part, a space, then status part. For example: "Categoria do
             // Imobilizado:TODAS -  Status :OCUPADO".
-            relatorio.DefineParametro(nome: "tituloFiltroRelatorio", tituloFiltroRelatorio + " " + tituloFiltroRelatorioStatus);
+            relatorio.DefineParametro(nomeParametro: "tituloFiltroRelatorio", tituloFiltroRelatorio + " " + tituloFiltroRelatorioStatus);
 
-            relatorio.DefineParametro(nome: "mostrarValorAquisicao", TrataBooleano.EhVerdadeiro(this.mostrarValorAquisicaoCheckBox.IsChecked));
+            relatorio.DefineParametro(nomeParametro: "mostrarValorAquisicao", TrataBooleano.EhVerdadeiro(this.mostrarValorAquisicaoCheckBox.IsChecked));
 
             // The status and harvester flags are passed as well as the title text, so the report
             // layout can react to each filter on its own.
-            relatorio.DefineParametro(nome: "statusDisponivel", TrataBooleano.EhVerdadeiro(this.statusDisponivelCheckBox.IsChecked));
-            relatorio.DefineParametro(nome: "statusOcupado", TrataBooleano.EhVerdadeiro(this.statusOcupadoCheckBox.IsChecked));
-            relatorio.DefineParametro(nome: "statusManutencao", TrataBooleano.EhVerdadeiro(this.statusManutencaoCheckBox.IsChecked));
-            relatorio.DefineParametro(nome: "statusBaixado", TrataBooleano.EhVerdadeiro(this.statusBaixadoCheckBox.IsChecked));
+            relatorio.DefineParametro(nomeParametro: "statusDisponivel", TrataBooleano.EhVerdadeiro(this.statusDisponivelCheckBox.IsChecked));
+            relatorio.DefineParametro(nomeParametro: "statusOcupado", TrataBooleano.EhVerdadeiro(this.statusOcupadoCheckBox.IsChecked));
+            relatorio.DefineParametro(nomeParametro: "statusManutencao", TrataBooleano.EhVerdadeiro(this.statusManutencaoCheckBox.IsChecked));
+            relatorio.DefineParametro(nomeParametro: "statusBaixado", TrataBooleano.EhVerdadeiro(this.statusBaixadoCheckBox.IsChecked));
 
-            relatorio.DefineParametro(nome: "somenteColheitadeira", TrataBooleano.EhVerdadeiro(this.somenteColheitadeiraCheckBox.IsChecked));
+            relatorio.DefineParametro(nomeParametro: "somenteColheitadeira", TrataBooleano.EhVerdadeiro(this.somenteColheitadeiraCheckBox.IsChecked));
 
             // ===========================
 
-            new Controles.Report(relatorio, reportControle: true, exibeSpool: false, nomeImpressora: "", duplex: false);
+            new Controles.Report(relatorio, exibeRelatorio: true);
         }
 
         /// <summary>
