@@ -54,6 +54,7 @@ namespace SyvoVioTitanium
         private readonly TextBlock statusTextBlock = new TextBlock { Margin = new Thickness(5), VerticalAlignment = VerticalAlignment.Center };
         private readonly Label licencaLabel = new Label { Visibility = Visibility.Collapsed };
         private readonly Button boletoButton = new Button { Visibility = Visibility.Collapsed, Margin = new Thickness(5, 0, 5, 0) };
+        private readonly Image usuarioImage = new Image { Height = 32, Margin = new Thickness(5, 0, 0, 0) };
 
         #region Construtor
 
@@ -64,9 +65,14 @@ namespace SyvoVioTitanium
             // StatusAtual raises this event without a null check; the backup, month close and
             // birthday screens write their progress there.
             StatusAtualAlterado += (o, a) => statusTextBlock.Text = StatusAtual;
-            // The user's background (MeuPerfil); ListaBase makes the lists shown here translucent over it.
-            if (File.Exists(Login.UsuarioRegistrado.path_fundo))
-                Background = new ImageBrush(new BitmapImage(new Uri(Login.UsuarioRegistrado.path_fundo)));
+            // The user's background and photo (MeuPerfil); ListaBase makes the lists shown here translucent over it.
+            // MeuPerfil and Usuarios change them through the owner: its Background cast to ImageBrush (white
+            // until one is chosen) and FindName("usuarioImage"), which needs this window's own name scope.
+            Background = new ImageBrush(File.Exists(Login.UsuarioRegistrado.path_fundo) ? new BitmapImage(new Uri(Login.UsuarioRegistrado.path_fundo)) : BitmapSource.Create(1, 1, 96, 96, PixelFormats.Gray8, null, new byte[] { 255 }, 1));
+            if (File.Exists(Login.UsuarioRegistrado.path_imagem))
+                usuarioImage.Source = new BitmapImage(new Uri(Login.UsuarioRegistrado.path_imagem));
+            NameScope.SetNameScope(this, new NameScope());
+            RegisterName("usuarioImage", usuarioImage);
 
             // Lists open inside PainelPrincipal with the tabs hidden; ListaBase's Fechar reverts it.
             PanoramaAtual = new TabControl { Background = Brushes.Transparent };
@@ -74,7 +80,7 @@ namespace SyvoVioTitanium
             boletoButton.Click += (o, a) => GerenciadorHttp.DownloadBoletoValrazo();
             DockPanel.SetDock(licencaLabel, Dock.Right);
             DockPanel.SetDock(boletoButton, Dock.Right);
-            var rodape = new DockPanel { Children = { licencaLabel, boletoButton, statusTextBlock } };
+            var rodape = new DockPanel { Children = { licencaLabel, boletoButton, usuarioImage, statusTextBlock } };
             DockPanel.SetDock(rodape, Dock.Bottom);
             Content = new DockPanel { Children = { rodape, new Grid { Children = { PanoramaAtual, PainelPrincipal } } } };
 
