@@ -221,8 +221,8 @@ namespace Titanium.Controles
         {
             EstaExpandido = !EstaExpandido;
             Focus();
-            // The theme template may have no part "Chrome" (Aero2) or a ButtonChrome by that name (Aero), hence as and the null check.
-            var border = Template.FindName("Chrome", this) as Border;
+            // The template may have no part named "Chrome", hence the null check.
+            var border = (Border)Template.FindName("Chrome", this);
             if (border != null)
                 border.BorderThickness = new Thickness(10);
 
@@ -281,7 +281,7 @@ namespace Titanium.Controles
 
         private void PrincipalButton_OnGotFocus(object sender, RoutedEventArgs e)
         {
-            var border = Template.FindName("Chrome", this) as Border;
+            var border = (Border)Template.FindName("Chrome", this);
             if (border != null)
                 border.BorderThickness = new Thickness(10);
             // The Thickness order is left, top, right, bottom. The active state shrinks left and
@@ -321,7 +321,7 @@ namespace Titanium.Controles
 
         private void PrincipalButton_OnLostFocus(object sender, RoutedEventArgs e)
         {
-            var border = Template.FindName("Chrome", this) as Border;
+            var border = (Border)Template.FindName("Chrome", this);
             if (border != null)
                 border.BorderThickness = new Thickness(0);
             Padding = new Thickness(15, Padding.Top, Padding.Right, 15);
@@ -330,7 +330,7 @@ namespace Titanium.Controles
 
         private void PrincipalButton_OnMouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            var border = Template.FindName("Chrome", this) as Border;
+            var border = (Border)Template.FindName("Chrome", this);
 
             if (border != null)
                 border.BorderThickness = new Thickness(10);
@@ -349,7 +349,7 @@ namespace Titanium.Controles
 
         private void PrincipalButton_OnMouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            var border = Template.FindName("Chrome", this) as Border;
+            var border = (Border)Template.FindName("Chrome", this);
             if (border != null)
                 border.BorderThickness = new Thickness(0);
             Padding = new Thickness(15, Padding.Top, Padding.Right, 15);

@@ -186,7 +186,7 @@ namespace Titanium.Controles
 
         private void PrincipalSubButton_OnGotFocus(object sender, RoutedEventArgs e)
         {
-            var border = Template.FindName("Chrome", this) as Border;
+            var border = (Border)Template.FindName("Chrome", this);
             if (border != null)
                 border.BorderThickness = new Thickness(10);
             Padding = new Thickness(5, Padding.Top, Padding.Right, 5);
@@ -205,7 +205,7 @@ namespace Titanium.Controles
 
         private void PrincipalSubButton_OnLostFocus(object sender, RoutedEventArgs e)
         {
-            var border = Template.FindName("Chrome", this) as Border;
+            var border = (Border)Template.FindName("Chrome", this);
             if (border != null)
                 border.BorderThickness = new Thickness(0);
             Padding = new Thickness(15, Padding.Top, Padding.Right, 15);
@@ -216,7 +216,7 @@ namespace Titanium.Controles
 
         private void PrincipalSubButton_OnMouseEnter(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            var border = Template.FindName("Chrome", this) as Border;
+            var border = (Border)Template.FindName("Chrome", this);
             if (border != null)
                 border.BorderThickness = new Thickness(10);
             Padding = new Thickness(5, Padding.Top, Padding.Right, 5);
@@ -234,7 +234,7 @@ namespace Titanium.Controles
 
         private void PrincipalSubButton_OnMouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
-            var border = Template.FindName("Chrome", this) as Border;
+            var border = (Border)Template.FindName("Chrome", this);
             if (border != null)
                 border.BorderThickness = new Thickness(0);
             Padding = new Thickness(15, Padding.Top, Padding.Right, 15);
