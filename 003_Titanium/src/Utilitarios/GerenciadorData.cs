@@ -272,6 +272,9 @@ namespace Titanium.Utilitarios
 			{
 				FDias = d + e - 9;
 				FMes = 4;
+				// Gauss's exceptions (1981, 2049, 2076...): 26 April and, for d = 28, e = 6, a > 10, 25 April fall a week early.
+				if (FDias == 26 || (FDias == 25 && d == 28 && e == 6 && a > 10))
+					FDias -= 7;
 			}
 			else
 			{
