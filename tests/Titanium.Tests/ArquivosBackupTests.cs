@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Titanium.Utilitarios;
+using Xunit;
+
+namespace Titanium.Tests
+{
+    public class ArquivosBackupTests : IDisposable
+    {
+        private readonly string pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "titanium_" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public void Dispose() => Directory.Delete(pasta, true);
+
+        private List<string> DoisArquivos()
+        {
+            var origem = Directory.CreateDirectory(Path.Combine(pasta, "origem")).FullName;
+            File.WriteAllText(Path.Combine(origem, "dump.sql"), "INSERT INTO t VALUES ('ação');");
+            File.WriteAllText(Path.Combine(origem, "leia.txt"), "segundo");
+            return new List<string> { Path.Combine(origem, "dump.sql"), Path.Combine(origem, "leia.txt") };
+        }
+
+        [Fact]
+        public void BkzComSenhaSoAbreComASenha()
+        {
+            string bkz = Path.Combine(pasta, "BANCO.BKZ");
+            var destino = Directory.CreateDirectory(Path.Combine(pasta, "destino")).FullName;
+            GerenciadorArquivos.CriarArquivoZipComSenha(DoisArquivos(), bkz, "senha-de-teste");
+
+            GerenciadorArquivos.DescompactarArquivoZipComSenha(bkz, destino, "outra");
+            Assert.False(File.Exists(Path.Combine(destino, "dump.sql")));
+
+            GerenciadorArquivos.DescompactarArquivoZipComSenha(bkz, destino, "senha-de-teste");
+            Assert.Equal("INSERT INTO t VALUES ('ação');", File.ReadAllText(Path.Combine(destino, "dump.sql")));
+            Assert.Equal("segundo", File.ReadAllText(Path.Combine(destino, "leia.txt")));
+        }
+
+        [Fact]
+        public void ZipSemSenhaIdaEVolta()
+        {
+            string zip = Path.Combine(pasta, "arquivos.zip");
+            var destino = Directory.CreateDirectory(Path.Combine(pasta, "destino")).FullName;
+            GerenciadorArquivos.CriarArquivoZipSemSenha(DoisArquivos(), zip);
+            GerenciadorArquivos.DescompactarArquivoRarZip(zip, destino);
+            Assert.Equal("INSERT INTO t VALUES ('ação');", File.ReadAllText(Path.Combine(destino, "dump.sql")));
+            Assert.Equal("segundo", File.ReadAllText(Path.Combine(destino, "leia.txt")));
+        }
+    }
+}
