@@ -48,7 +48,7 @@ namespace Titanium
                 return;
 
 
-            var downloadRarPribenix = GerenciadorParametros.ObterParametro(Login.EmpresaRegistrada, Parametros.C_BLOQUEAR_ATUALIZACAO_AUTOMATICA_SN) != "S";
+            var downloadRarPribenix = GerenciadorParametros.ObterParametro(Login.ClienteValrazo, Parametros.C_BLOQUEAR_ATUALIZACAO_AUTOMATICA_SN) != "S";
 
 
             string arquivoProcessando = Path.Combine(Login.PastaArquivosComunsValrazo, "Log", Login.NomeSistema + "_AutoUpdateEmAndamento.log");

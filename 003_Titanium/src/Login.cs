@@ -138,8 +138,8 @@ namespace Titanium
 
         /// <summary>
         /// Opens the shared context and reads the client record. Returns "-1" when the server or
-        /// database cannot be reached, "-2" when the client or company table is missing or empty
-        /// (the caller then creates them), otherwise the client code.
+        /// database cannot be reached, "-2" when the client or company table is missing, lacks a
+        /// column or is empty (the caller then updates both structures), otherwise the client code.
         /// </summary>
         public static string TestaConexaoClienteValrazo()
         {
@@ -154,7 +154,7 @@ namespace Titanium
             catch (Exception ex)
             {
                 var erro = ex.InnerException ?? ex;
-                if (erro.Message.Contains("doesn't exist"))
+                if (erro.Message.Contains("doesn't exist") || erro.Message.ToUpper().Contains("UNKNOWN COLUMN"))
                     return "-2";
                 Mouse.OverrideCursor = null;
                 MensagemAlerta.Exibe("Não foi possível conectar ao Banco de Dados " + Settings.Default.nomeBanco.ToUpper() +
@@ -200,7 +200,9 @@ namespace Titanium
             PontoDeAcesso = ContextoTitanium.sistema_ponto_de_acesso.FirstOrDefault(p => p.nome_ponto_de_acesso == nomePontoDeAcesso && p.stat_ativo == true);
             if (PontoDeAcesso == null)
             {
-                PontoDeAcesso = new sistema_ponto_de_acesso { nome_ponto_de_acesso = nomePontoDeAcesso, stat_ativo = true, data_cadastro = DateTime.Now };
+                // The menu buttons are scaled by perc_escala_botao_menu; the column's default 100
+                // is not applied to an insert that sends 0.
+                PontoDeAcesso = new sistema_ponto_de_acesso { nome_ponto_de_acesso = nomePontoDeAcesso, stat_ativo = true, data_cadastro = DateTime.Now, perc_escala_botao_menu = 100 };
                 ContextoTitanium.sistema_ponto_de_acesso.AddObject(PontoDeAcesso);
             }
             PontoDeAcesso.nume_mac_address = NetworkInterface.GetAllNetworkInterfaces()
