@@ -202,6 +202,8 @@ namespace SyvoVioTitanium
         /// </summary>
         private void MostraLista(ILista lista)
         {
+            // ListaBase's constructor sets the busy cursor; Popup clears it on Loaded, here it is cleared now.
+            Mouse.OverrideCursor = null;
             if (!GerenciadorPermissoes.UsuarioAtualPossui(lista.PermissaoTela, TipoPermissao.Visualizar, this, false, true))
                 return;
             PainelPrincipal.Children.Add((UIElement)lista);
