@@ -122,11 +122,8 @@ namespace SyvoVioTitanium
             Entrada(cadastros, "T_abelas", "Centros de C_ustos", () => MostraLista(new ListaCentroDeCustos()));
             Entrada(cadastros, "T_abelas", "_Safras / Espécies", () => MostraLista(new ListaSafras()));
 
-            Entrada(ambiente, "_Empresa", "_Empresas / Filiais", () =>
-            {
-                var contexto = new TitaniumEntidades(Login.ConexaoStringTitanium);
-                new Popup(new DetalheEmpresa(contexto, contexto.sistema_empresa.FirstOrDefault(p => p.codi_empresa == Login.EmpresaRegistrada.codi_empresa)), this).ShowDialog();
-            }, Titanium.Permissoes.Titanium_Ambiente_EmpresasTL);
+            // The list includes new companies (within the licence's limit) and opens each one.
+            Entrada(ambiente, "_Empresa", "_Empresas / Filiais", () => MostraLista(new ListaEmpresa()));
             Entrada(ambiente, "_Empresa", "_Cliente Licenciado", () =>
             {
                 // One licensee row per database; none yet starts its insertion.

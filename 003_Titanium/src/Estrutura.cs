@@ -202,8 +202,8 @@ namespace Titanium
             t11.Campos.Add(new Campo("codi_usuario_desligamento", "smallint", false));
             t11.Campos.Add(new Campo("data_cadastro", "date", false));
             t11.Campos.Add(new Campo("data_desligamento", "date", false));
-            t11.Campos.Add(new Campo("hexa_cor_botao", "varchar(9)", false));
-            t11.Campos.Add(new Campo("hexa_cor_cabecalho_menu", "varchar(9)", false));
+            t11.Campos.Add(new Campo("hexa_cor_botao", "varchar(10)", false));
+            t11.Campos.Add(new Campo("hexa_cor_cabecalho_menu", "varchar(10)", false));
             t11.Campos.Add(new Campo("logi_usuario", "varchar(15)", false));
             t11.Campos.Add(new Campo("nome_usuario", "varchar(100)", false));
             t11.Campos.Add(new Campo("path_fundo", "varchar(200)", false));
@@ -525,6 +525,7 @@ namespace Titanium
             t35.Campos.Add(new Campo("nome_safra", "varchar(100)", false));
             t35.Campos.Add(new Campo("nome_registro_mapa", "varchar(100)", false));
             t35.Campos.Add(new Campo("nome_fantasia", "varchar(100)", false));
+            t35.Campos.Add(new Campo("codi_especie", "smallint", false));
             this.Tabelas.Add(t35);
             Tabela t36 = new Tabela("farms_talhao", "", false);
             t36.Campos.Add(new Campo("codi_talhao", "smallint AUTO_INCREMENT", true));

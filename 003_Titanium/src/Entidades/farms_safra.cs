@@ -79,6 +79,20 @@ namespace Titanium
         }
         private string _nome_fantasia;
 
+        [EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [DataMemberAttribute()]
+        public short? codi_especie
+        {
+            get { return _codi_especie; }
+            set
+            {
+                ReportPropertyChanging("codi_especie");
+                _codi_especie = StructuralObject.SetValidValue(value, "codi_especie");
+                ReportPropertyChanged("codi_especie");
+            }
+        }
+        private short? _codi_especie;
+
         #endregion
     }
 }

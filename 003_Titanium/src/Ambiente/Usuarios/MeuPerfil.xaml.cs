@@ -140,7 +140,8 @@ namespace Titanium.Ambiente.Usuarios
             var popupSenha = new PopupAlteraSenha(Window.GetWindow(this), senhaAtual);
             popupSenha.SelecaoSucesso += (b, c) =>
             {
-                itemAtual.senh_usuario = popupSenha.NovaSenha;
+                // Stored the way the login and the user screen compare it.
+                itemAtual.senh_usuario = sc.Criptografa(popupSenha.NovaSenha.ToUpper());
                 Contexto.SaveChanges();
             };
             popupSenha.ShowDialog();
@@ -151,7 +152,7 @@ namespace Titanium.Ambiente.Usuarios
             if (MessageBox.Show("Ao confirmar, a senha do usuário se tornará igual a seu login. Deseja reiniciar a senha?", "Confirmação", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
                 return;
 
-            (View.CurrentItem as sistema_usuario).senh_usuario = (View.CurrentItem as sistema_usuario).logi_usuario;
+            (View.CurrentItem as sistema_usuario).senh_usuario = new ValrazoCrypto(3637, 4515).Criptografa((View.CurrentItem as sistema_usuario).logi_usuario.ToUpper());
             Contexto.SaveChanges();
 
             MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", senha reiniciada com sucesso", CorFundo.VERDE);

@@ -55,7 +55,7 @@ namespace Titanium.Cadastro.CentroDeCustos
             if (string.IsNullOrWhiteSpace(textoPesquisa)) return true;
             var centroCusto = (cash_centro_custo)o;
             if (ListaBaseTela.ParametroPesquisaComboBox.SelectedIndex == 1)
-                return centroCusto.nume_codigo_reduzido.ToString() == textoPesquisa;
+                return (centroCusto.nume_codigo_reduzido ?? "") == textoPesquisa;
             return (centroCusto.nome_centro_custo ?? "").RemoveAcentos().ToUpper().Contains(textoPesquisa);
         }
 
