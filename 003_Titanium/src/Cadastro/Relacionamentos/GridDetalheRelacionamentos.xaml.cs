@@ -620,8 +620,8 @@ namespace Titanium.Cadastro.Relacionamentos
         private void CepTextBox_OnSourceUpdated(object sender, DataTransferEventArgs e)
         {
             var itemAtual = View.CurrentItem as geral_relacionamento;
-            // A CEP shorter than 8 characters is not looked up.
-            if (itemAtual.ende_cep.Length < 8)
+            // A CEP shorter than 8 characters, or a cleared one (null), is not looked up.
+            if ((itemAtual.ende_cep ?? "").Length < 8)
             {
                 return;
             }
@@ -1130,8 +1130,9 @@ namespace Titanium.Cadastro.Relacionamentos
                 return;
             }
             // A note is written only while the parent's save button is visible and the bound flag
-            // is already true.
-            if (relacionamento.geral_relacionamento_anotacao_item == null || !relacionamento.stat_ativo || TreeHelper.TryFindParent<DetalheBase>(this).gravarButton.Visibility != Visibility.Visible)
+            // is already true; not when the binding first checks the box, before the grid is
+            // inside DetalheBase.
+            if (relacionamento.geral_relacionamento_anotacao_item == null || !relacionamento.stat_ativo || TreeHelper.TryFindParent<DetalheBase>(this)?.gravarButton.Visibility != Visibility.Visible)
             {
                 return;
             }
@@ -1149,7 +1150,7 @@ namespace Titanium.Cadastro.Relacionamentos
                 return;
             }
             // Same save-button rule, writing an inactivation note once the flag is false.
-            if (relacionamento.stat_ativo || TreeHelper.TryFindParent<DetalheBase>(this).gravarButton.Visibility != Visibility.Visible)
+            if (relacionamento.stat_ativo || TreeHelper.TryFindParent<DetalheBase>(this)?.gravarButton.Visibility != Visibility.Visible)
             {
                 return;
             }
