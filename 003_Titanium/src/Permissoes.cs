@@ -36,13 +36,15 @@ namespace Titanium
 
     /// <summary>
     /// Required level of a permission. Each value is the digit character stored in the matrix,
-    /// and a stored digit at least as high grants it ("SN" permissions store '1' for yes).
+    /// and a stored digit at least as high grants it ("SN" permissions store '1' for yes). "TL"
+    /// levels are those the user screen offers (NivelPermissaoItem): 2 view, 3 include, 4 include
+    /// and alter, 5 all including delete.
     /// </summary>
     public enum TipoPermissao
     {
         Sim = '1',
-        Visualizar = '1',
-        Incluir = '2',
-        Excluir = '3',
+        Visualizar = '2',
+        Incluir = '3',
+        Excluir = '5',
     }
 }
