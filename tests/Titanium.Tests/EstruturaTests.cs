@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using MySql.Data.MySqlClient;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Titanium.Tests
+{
+    public class EstruturaTests
+    {
+        private readonly ITestOutputHelper saida;
+
+        public EstruturaTests(ITestOutputHelper saida) => this.saida = saida;
+
+        private static string Procedimentos([CallerFilePath] string teste = "") =>
+            Path.Combine(Path.GetDirectoryName(teste), "..", "..", "003_Titanium", "Estrutura", "ProcedimentosEstrutura.sql");
+
+        // The calls of EstruturaBase.VerificaEstrutura (which needs Login and Settings): same procedures, parameter
+        // names and values; returns its error text.
+        private static string VerificaEstrutura(MySqlConnection conn, string esquema, IEnumerable<Tabela> tabelas)
+        {
+            string erros = "";
+            foreach (var tbl in tabelas)
+            {
+                void Chama(string procedimento, params string[] nomesValores)
+                {
+                    var cmd = new MySqlCommand(procedimento, conn) { CommandType = CommandType.StoredProcedure };
+                    for (int i = 0; i < nomesValores.Length; i += 2)
+                        cmd.Parameters.AddWithValue(nomesValores[i], nomesValores[i + 1]);
+                    try { cmd.ExecuteNonQuery(); }
+                    catch (Exception ex) { erros += tbl.Nome + ": " + ex.Message + "\n"; }
+                }
+                var chave = tbl.Campos.First(p => p.Chave == true);
+                Chama("CriaTabela", "@nomeSchema", esquema, "@nomeTabela", tbl.Nome, "@nomeChave", chave.Nome, "@definicaoChave", chave.Atributos);
+                foreach (var campo in tbl.Campos)
+                    Chama("AdicionaColuna", "@nomeSchema", esquema, "@nomeTabela", tbl.Nome, "@nomeCampo", campo.Nome, "@definicaoCampo", campo.Atributos);
+                Chama("RemoveColunasInexistentes", "@nomeSchema", esquema, "@nomeTabela", tbl.Nome, "@nomeCampos", string.Concat(tbl.Campos.Select(c => c.Nome + ";")));
+            }
+            return erros;
+        }
+
+        [Fact]
+        public void ProcedimentosCriamEAtualizamAsTabelasDasDuasEstruturas()
+        {
+            string conexao = Environment.GetEnvironmentVariable("TITANIUM_TESTE_MYSQL");
+            if (string.IsNullOrEmpty(conexao)) { saida.WriteLine("TITANIUM_TESTE_MYSQL not set: structure test not run"); return; }
+            var servidor = new MySqlConnectionStringBuilder(conexao);
+            string esquema = "titanium_teste_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var tabelas = new Estrutura().Tabelas.Concat(new SyvoVio.Estrutura().Tabelas).ToList();
+            using (var conn = new MySqlConnection(conexao))
+            {
+                conn.Open();
+                new MySqlCommand("CREATE DATABASE " + esquema, conn).ExecuteNonQuery();
+                try
+                {
+                    // Loaded the way the README says, through the mysql client.
+                    var inicio = new ProcessStartInfo("mysql", $"--protocol=TCP -h {servidor.Server} -P {servidor.Port} -u {servidor.UserID} {esquema}")
+                        { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardError = true };
+                    inicio.EnvironmentVariables["MYSQL_PWD"] = servidor.Password;
+                    using (var cliente = Process.Start(inicio))
+                    {
+                        cliente.StandardInput.Write(File.ReadAllText(Procedimentos()));
+                        cliente.StandardInput.Close();
+                        string erro = cliente.StandardError.ReadToEnd();
+                        cliente.WaitForExit();
+                        Assert.True(cliente.ExitCode == 0, erro);
+                    }
+                    conn.ChangeDatabase(esquema);
+
+                    Assert.Equal("", VerificaEstrutura(conn, esquema, tabelas));
+                    Assert.Equal("", VerificaEstrutura(conn, esquema, tabelas));
+                    new MySqlCommand("ALTER TABLE syvovio_plantao ADD coluna_antiga int", conn).ExecuteNonQuery();
+                    Assert.Equal("", VerificaEstrutura(conn, esquema, tabelas.Where(t => t.Nome == "syvovio_plantao")));
+
+                    var colunas = new List<string>();
+                    var consulta = new MySqlCommand("SELECT TABLE_NAME, COLUMN_NAME, COLUMN_KEY FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = @esquema", conn);
+                    consulta.Parameters.AddWithValue("@esquema", esquema);
+                    using (var leitor = consulta.ExecuteReader())
+                        while (leitor.Read())
+                            colunas.Add(leitor.GetString(0) + "." + leitor.GetString(1) + (leitor.GetString(2) == "PRI" ? " PRI" : ""));
+                    var esperadas = tabelas.SelectMany(t => t.Campos.Select(c => t.Nome + "." + c.Nome + (c.Chave ? " PRI" : "")));
+                    Assert.Equal(esperadas.Distinct().OrderBy(c => c), colunas.OrderBy(c => c));
+                }
+                finally
+                {
+                    new MySqlCommand("DROP DATABASE " + esquema, conn).ExecuteNonQuery();
+                }
+            }
+        }
+    }
+}
