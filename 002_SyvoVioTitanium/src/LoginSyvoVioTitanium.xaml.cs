@@ -165,7 +165,7 @@ namespace SyvoVioTitanium
             nomeBancoDeDadosTextBox.Focusable = temAcesso;
             GravarButton.Focusable = temAcesso;
 
-            MySql.Data.MySqlClient.MySqlConnection conexao = new MySql.Data.MySqlClient.MySqlConnection("server=" + Settings.Default.enderecoBanco + ";; uid=root; password=SENHA_DO_BANCO;");
+            MySql.Data.MySqlClient.MySqlConnection conexao = new MySql.Data.MySqlClient.MySqlConnection("server=" + Settings.Default.enderecoBanco + "; uid=" + Login.UserBanco + "; password=" + Login.PasswordBanco + "; port=" + Login.PortaMySqlServer);
             try
             {
                 conexao.Open();

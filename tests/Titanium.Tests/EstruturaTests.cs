@@ -71,6 +71,9 @@ namespace Titanium.Tests
                         Assert.True(cliente.ExitCode == 0, erro);
                     }
                     conn.ChangeDatabase(esquema);
+                    string banco = new MySqlConnectionStringBuilder(conexao) { Database = esquema }.ConnectionString;
+                    new Dados(banco);
+                    Assert.Contains("sistema_clientepacto", EstruturaBase.ErroDadosFixos);
 
                     Assert.Equal("", VerificaEstrutura(conn, esquema, tabelas));
                     Assert.Equal("", VerificaEstrutura(conn, esquema, tabelas));
@@ -85,6 +88,20 @@ namespace Titanium.Tests
                             colunas.Add(leitor.GetString(0) + "." + leitor.GetString(1) + (leitor.GetString(2) == "PRI" ? " PRI" : ""));
                     var esperadas = tabelas.SelectMany(t => t.Campos.Select(c => t.Nome + "." + c.Nome + (c.Chave ? " PRI" : "")));
                     Assert.Equal(esperadas.Distinct().OrderBy(c => c), colunas.OrderBy(c => c));
+
+                    // Initial data, as the structure job creates it afterwards (twice: once more beside the structures):
+                    // one blank licensee and one blank active company of that licensee, which the login needs.
+                    new Dados(banco);
+                    new Dados(banco);
+                    Assert.Equal("", EstruturaBase.ErroDadosFixos);
+                    var linhas = new MySqlCommand("SELECT (SELECT COUNT(*) FROM sistema_clientepacto), (SELECT COUNT(*) FROM sistema_empresa), " +
+                        "(SELECT COUNT(*) FROM sistema_empresa e JOIN sistema_clientepacto c ON c.codi_clientepacto = e.codi_clientepacto " +
+                        "WHERE e.stat_ativa AND e.nome_fantasia IS NULL)", conn).ExecuteReader();
+                    using (linhas)
+                    {
+                        linhas.Read();
+                        Assert.Equal(new long[] { 1, 1, 1 }, new[] { linhas.GetInt64(0), linhas.GetInt64(1), linhas.GetInt64(2) });
+                    }
                 }
                 finally
                 {

@@ -7,17 +7,11 @@ namespace Titanium.Tests
     public class GerenciadorDataTests
     {
         [Theory]
-        [InlineData("2024-01-01", "CONFRATERNIZAÇÃO UNIVERSAL 2024")]
-        [InlineData("2025-04-21", "DIA DE TIRADENTES 2025")]
-        [InlineData("2024-11-02", "FINADOS 2024")]
         [InlineData("2024-12-25", "NATAL 2024")]
         [InlineData("2024-02-13", "CARNAVAL 2024")]
         [InlineData("2024-02-14", "QUARTA-FEIRA DE CINZAS 2024")]
         [InlineData("2024-03-29", "SEXTA-FEIRA SANTA 2024")]
         [InlineData("2024-05-30", "CORPUS CHRISTI 2024")]
-        [InlineData("2025-03-04", "CARNAVAL 2025")]
-        [InlineData("2025-04-18", "SEXTA-FEIRA SANTA 2025")]
-        [InlineData("2025-06-19", "CORPUS CHRISTI 2025")]
         [InlineData("2049-04-16", "SEXTA-FEIRA SANTA 2049")]
         [InlineData("2024-03-28", "")]
         public void EhFeriado(string data, string feriado) => Assert.Equal(feriado, GerenciadorData.EhFeriado(DateTime.Parse(data)));

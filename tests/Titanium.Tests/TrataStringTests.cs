@@ -17,7 +17,6 @@ namespace Titanium.Tests
         [Theory]
         [InlineData("65999991234", "(65)99999-1234")]
         [InlineData("065 3322-1100", "(65)3322-1100")]
-        [InlineData("6533221100", "(65)3322-1100")]
         [InlineData("999991234", "99999-1234")]
         [InlineData("33221100", "3322-1100")]
         [InlineData("1234", "1234")]

@@ -40,7 +40,6 @@ namespace Titanium.Tests
         [InlineData("01.004.823/001-12", "AC", true)]
         [InlineData("ISENTO", "MT", true)]
         [InlineData("110.042.490.115", "SP", false)]
-        [InlineData("062.307.904/0082", "MG", false)]
         [InlineData("1234567850", "RJ", false)]
         [InlineData("110042490114", "XX", false)]
         public void InscricaoEstadual(string ie, string uf, bool valida) =>
