@@ -45,6 +45,7 @@ namespace Titanium
         Sim = '1',
         Visualizar = '2',
         Incluir = '3',
+        Alterar = '4',
         Excluir = '5',
     }
 }

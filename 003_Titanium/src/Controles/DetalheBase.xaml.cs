@@ -88,8 +88,7 @@ namespace Titanium.Controles
         private void alterarButton_Click(object sender, RoutedEventArgs e)
         {
             if (EstaEditando || View.CurrentItem == null) return;
-            // Changing a record needs the same level as including one.
-            if (!GerenciadorPermissoes.UsuarioAtualPossui(Detalhe.PermissaoTela, TipoPermissao.Incluir, Window.GetWindow(this), false, true)) return;
+            if (!GerenciadorPermissoes.UsuarioAtualPossui(Detalhe.PermissaoTela, TipoPermissao.Alterar, Window.GetWindow(this), false, true)) return;
 
             DefineEdicao(true);
             if (!Detalhe.AoAlterarOuIncluir())
@@ -106,9 +105,13 @@ namespace Titanium.Controles
             // Taking the focus pushes the field being typed into its binding.
             gravarButton.Focus();
 
-            foreach (var controle in TreeHelper.FindChildren<DependencyObject>(Detalhe.ContainerCampos).OfType<IControleValrazo>())
+            // Hidden controls are not checked. A combo is only checked: its ModificaBordas would pick the first item
+            // of a combo left empty.
+            foreach (var controle in TreeHelper.FindChildren<DependencyObject>(Detalhe.ContainerCampos).OfType<IControleValrazo>()
+                         .Where(p => (p as UIElement)?.IsVisible != false))
             {
-                controle.ModificaBordas(controle, null);
+                if (controle is ComboBox combo) combo.verificaValidade(null, null);
+                else controle.ModificaBordas(controle, null);
                 if (controle.getValid()) continue;
                 MensagemAlerta.Exibe(string.IsNullOrEmpty(controle.getMensagemErro()) ? Login.UsuarioRegistrado.nome_usuario + ", o campo destacado não foi preenchido corretamente." : controle.getMensagemErro(), CorFundo.VERMELHO);
                 (controle as UIElement)?.Focus();
@@ -195,8 +198,10 @@ namespace Titanium.Controles
         private void DefineEdicao(bool editando)
         {
             EstaEditando = editando;
-            foreach (var controle in TreeHelper.FindChildren<DependencyObject>(Detalhe.ContainerCampos).OfType<IControleValrazo>())
-                controle.defineEditavel(editando);
+            // In view mode a button stays usable where the screen keeps it for viewing (VisivelAoVisualizar). Inner
+            // controls come first, so a control made of others (TextArea) has the last word on its own buttons.
+            foreach (var controle in TreeHelper.FindChildren<DependencyObject>(Detalhe.ContainerCampos).OfType<IControleValrazo>().Reverse())
+                controle.defineEditavel(editando || (controle as TitaniumButton)?.VisivelAoVisualizar == true);
 
             alterarButton.Visibility = editando ? Visibility.Collapsed : Visibility.Visible;
             gravarButton.Visibility = editando ? Visibility.Visible : Visibility.Collapsed;

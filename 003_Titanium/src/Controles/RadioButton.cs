@@ -12,7 +12,8 @@ namespace Titanium.Controles
 	/// </summary>
 	public class RadioButton : System.Windows.Controls.RadioButton, IControleValrazo
 	{
-		private bool isValid;
+		// No rule of its own: it never refuses the form.
+		private bool isValid = true;
 		private string mensagemErro;
 		private string nomeCampo;
 		public bool IsValid
