@@ -24,7 +24,7 @@ namespace SyvoVio.Movimento.VigenciaDaBandeira2
         /// <summary>
         /// Permissão da tela
         /// </summary>
-        public Enum PermissaoTela => Permissoes.SyvoVio_Movimento_PlantaoTL;
+        public Enum PermissaoTela => Permissoes.SyvoVio_Movimento_Vigencia_Bandeira_2TL;
 
         /// <summary>
         /// Coleção de objetos a serem exibidos na Lista ( DataGrid )
