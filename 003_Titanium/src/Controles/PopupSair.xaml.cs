@@ -39,15 +39,15 @@ namespace Titanium.Controles
 
         /// <summary>
         /// NotificaSaidaSistema is raised without a null check, so a subscriber must be attached
-        /// before this runs, including via T/F2. The context is replaced first, with a 600-second
-        /// command timeout.
+        /// before this runs, including via T/F2. The logout is saved on the context that holds the
+        /// user; then the context is replaced, with a 600-second command timeout.
         /// </summary>
         public void trocarUsuarioButton_OnClick(object sender, RoutedEventArgs e)
         {
             Login.UsuarioRegistrado.data_hora_logout = DateTime.Now;
+            Login.ContextoTitanium.SaveChanges();
             Login.ContextoTitanium = new TitaniumEntidades(Login.ConexaoStringTitanium);
             Login.ContextoTitanium.CommandTimeout = 600; // Eleva o Timeout Padrao (em segundos)
-            Login.ContextoTitanium.SaveChanges();
 
             botaoClicado = "T";
             NotificaSaidaSistema(null, null);
