@@ -160,6 +160,13 @@ namespace Titanium.Ambiente.ClienteValrazo
                 Contexto.SaveChanges();
             }
 
+            // The UF is preselected from the stored municipality (-1 is abroad), as in
+            // GridDetalheEmpresa, so leaving the CNPJ keeps the stored municipality.
+            var codigoMunicipio = empresa.codi_municipio;
+            if (codigoMunicipio.EstaNuloOuZero() == false)
+                ufComboBox.SelectedValue = codigoMunicipio == -1 ? "EXTERIOR" : Contexto.sistema_municipio.Where(p => p.codi_municipio == codigoMunicipio).Select(p => p.esta_municipio).FirstOrDefault();
+            UfComboBox_OnLostFocus(null, null);
+
             versaoNaRedeLabel.Content = Login.VersaoAtualizadaNaRede;
         }
 
@@ -184,8 +191,9 @@ namespace Titanium.Ambiente.ClienteValrazo
         private void CepTextBox_OnSourceUpdated(object sender, DataTransferEventArgs e)
         {
             var empresa = View.CurrentItem as sistema_clientepacto;
-            // A CEP shorter than 8 characters is treated as incomplete and not looked up.
-            if (empresa.ende_cep.Length < 8) return;
+            // A CEP shorter than 8 characters is treated as incomplete and not looked up; a cleared
+            // one arrives as null (ConversorDesmascara).
+            if ((empresa.ende_cep ?? "").Length < 8) return;
             var dados = PesquisaWeb.CEP(empresa.ende_cep);
 
             // UF and municipality stay editable only when the lookup found nothing. Otherwise they
