@@ -133,9 +133,9 @@ namespace Titanium.Utilitarios
             try
             {
                 // True only for a user holding Sim who is not the bypass login and whose Wi-Fi
-                // network name does not contain the given text. Any exception, including one from
-                // the network name lookup, gives false.
-                return UsuarioAtualPossui(Permissoes.Titanium_Ferramentas_AcessarBoletoValrazoSN, TipoPermissao.Sim) && Login.UsuarioRegistrado.logi_usuario != "TPS" && !GerenciadorHttp.NomeDaRedeWiFi().Contains("VALRAZO");
+                // network name does not contain the given text; no Wi-Fi network (null) is not the
+                // vendor's network. Any exception gives false.
+                return UsuarioAtualPossui(Permissoes.Titanium_Ferramentas_AcessarBoletoValrazoSN, TipoPermissao.Sim) && Login.UsuarioRegistrado.logi_usuario != "TPS" && !(GerenciadorHttp.NomeDaRedeWiFi() ?? "").Contains("VALRAZO");
             }
             catch (Exception)
             { }
