@@ -86,6 +86,11 @@ namespace Titanium.Cadastro.Funcionarios
 
             var itemAtual = View.CurrentItem as geral_funcionario;
 
+            // The sex radios have no binding: they show sexo_masc_fem here and AntesDeGravar
+            // stores the checked one.
+            sexoMasRadioButton.IsChecked = itemAtual?.sexo_masc_fem == "M";
+            sexoFemRadioButton.IsChecked = itemAtual?.sexo_masc_fem == "F";
+
             // Assumes a current item exists when the control loads. This restores UF and the
             // municipality list from the saved municipality.
             if ((fichaCadastralStackPanel.Visibility == Visibility.Visible) && !GerenciadorObjetos.EstaNuloOuZero(itemAtual.codi_municipio))
@@ -150,6 +155,9 @@ namespace Titanium.Cadastro.Funcionarios
                     numeroPisTextBox.Focus();
                     return false;
                 }
+
+                if (sexoMasRadioButton.IsChecked == true) itemAtual.sexo_masc_fem = "M";
+                else if (sexoFemRadioButton.IsChecked == true) itemAtual.sexo_masc_fem = "F";
             }
             // This check runs even when the full form is hidden. It only conflicts with a record
             // of the same company whose status is not "D", so someone dismissed there can be
@@ -425,6 +433,8 @@ namespace Titanium.Cadastro.Funcionarios
         {
             if (fichaCadastralStackPanel.Visibility != Visibility.Visible) return;
             var itemAtual = View.CurrentItem as geral_funcionario;
+            // A cleared CEP reaches the record as null, and PesquisaWeb.CEP cannot take it.
+            if (itemAtual.ende_cep == null) return;
 
             var cepPesquisaWeb = PesquisaWeb.CEP(itemAtual.ende_cep);
 
