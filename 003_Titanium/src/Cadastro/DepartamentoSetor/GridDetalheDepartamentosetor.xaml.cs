@@ -48,6 +48,12 @@ namespace Titanium.Cadastro.DepartamentoSetor
 
             contaOperacionalComboBox.ItemsSource = ListaContas;
             contaOperacionalComboBox.SelectedValue = codiContaOperacionalBkp;
+
+            // The cost centres are listed the same way; restoring the selection refilters the
+            // accounts through CentroDeCustosComboBox_OnSelectionChanged.
+            Object codiCentroCustoBkp = centroCustoComboBox.SelectedValue;
+            centroCustoComboBox.ItemsSource = new CentroDeCustosItem().ListaItens;
+            centroCustoComboBox.SelectedValue = codiCentroCustoBkp;
         }
 
         public void InicializaNovo(object itemPrevio)

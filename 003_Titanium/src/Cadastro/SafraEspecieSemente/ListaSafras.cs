@@ -41,7 +41,7 @@ namespace Titanium.Cadastro.SafraEspecieSemente
             var colunas = new List<System.Windows.Controls.DataGridColumn>
                               {
                                   new ColunaTexto("Safra", new System.Windows.Data.Binding("nome_safra"), 1, AlinhamentoColuna.ESQUERDA),
-                                  new ColunaTexto("Espécie Cultivada", new System.Windows.Data.Binding("farms_safra.nome_especie"), 1, AlinhamentoColuna.ESQUERDA),
+                                  new ColunaTexto("Espécie Cultivada", new System.Windows.Data.Binding("codi_especie") { Converter = new ConversorEspecieNome() }, 1, AlinhamentoColuna.ESQUERDA),
                                   new ColunaTexto("Nome Reg. M.A.P.A. (p/ Etiquetas)", new System.Windows.Data.Binding("nome_registro_mapa"), 1, AlinhamentoColuna.ESQUERDA),
                                   new ColunaTexto("Produtor", new System.Windows.Data.Binding("nome_fantasia"), 1, AlinhamentoColuna.ESQUERDA),
                               };

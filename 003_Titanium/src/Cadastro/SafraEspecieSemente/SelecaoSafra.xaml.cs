@@ -16,6 +16,7 @@ namespace Titanium.Cadastro.SafraEspecieSemente
         public SelecaoSafra()
         {
             InitializeComponent();
+            safraComboBox.ItemsSource = new SafraItem().ListaItens;
 
             // Preselects the season that is already current, if there is one.
             SafraSelecionada = ListaSafras.SafraAtual;
