@@ -125,9 +125,14 @@ namespace Titanium.Cadastro.Agenda
             var listaGruposContatos = new ListaGruposContatos();
             listaGruposContatos.ListaBaseTela.AbertaComoPopup = true;
             listaGruposContatos.ListaBaseTela.ComboBoxRetornoPesquisa = grupoComboBox;
-            listaGruposContatos.ListaBaseTela.TipoComboBoxItem = typeof(GrupoContatoItem);
 
             new Popup(listaGruposContatos,Window.GetWindow(this)).ShowDialog();
+            // GrupoContatoItem lists ItemCorCaixaCombinacao, which ListaBase cannot take as a
+            // TipoComboBoxItem, so the groups (one created in the popup included) are listed again
+            // here, keeping the group the popup chose.
+            var grupoSelecionado = grupoComboBox.SelectedValue;
+            grupoComboBox.ItemsSource = new GrupoContatoItem().ListaItens;
+            grupoComboBox.SelectedValue = (listaGruposContatos.ListaBaseTela.ItemSelecionado as geral_contato_grupo)?.codi_contato_grupo ?? grupoSelecionado;
         }
 
         private void GrupoComboBox_OnPreviewKeyDown(object sender, KeyEventArgs e)

@@ -84,7 +84,7 @@ namespace Titanium.Cadastro.Agenda
 
             itemPainelTemplate.VisualTree = painelItemTemplate;
 
-            corComboBox.SetBinding(Selector.SelectedValuePathProperty, new Binding("Codigo"));
+            corComboBox.SelectedValuePath = "Codigo";
             corComboBox.ItemTemplate = itemPainelTemplate;
             corComboBox.ItemsSource = cores;
 
