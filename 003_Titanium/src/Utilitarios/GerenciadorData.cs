@@ -15,7 +15,7 @@ namespace Titanium.Utilitarios
 			// Caso o programa esteja sendo executado no mesmo computador que o Banco de Dados, utilizar a data do próprio computador
 			if (Settings.Default.enderecoBanco.ToUpper() == TrataString.RemoveAcentos(SystemInformation.ComputerName).ToUpper() ||
 				Settings.Default.enderecoBanco.ToUpper() == "LOCALHOST")
-				return DateTime.Today;
+				return DateTime.Now;
 
 			string conexaoComBancoNovo = "server=" + Settings.Default.enderecoBanco + "; " +
 									"database=" + Settings.Default.nomeBanco + "; " +
