@@ -223,13 +223,15 @@ namespace Titanium.Utilitarios {
                 MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", é necessário confirmar o e-mail do Destinatário.", CorFundo.CINZA, 0);
                 return;
             }
-            // A single address gets a trailing ';'. Every entry from the split, including an empty
-            // one after that ';', then goes through ValidaEmail.
+            // A single address gets a trailing ';'. Empty entries from the split, such as the one
+            // after that ';', are skipped; every other entry goes through ValidaEmail.
             if(!emailDestinatario.Contains(";"))
                 emailDestinatario += ";";
             var emailsDestino = emailDestinatario.Split(';');
             // The first invalid entry stops the whole send, so no address receives anything.
             foreach(var emailDestino in emailsDestino) {
+                if(emailDestino.Trim().Length == 0)
+                    continue;
                 if(!Preenchimento.ValidaEmail(emailDestino.Trim())) {
                     MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", o e-mail informado\n" + emailDestino + "\nNÃO É VÁLIDO.",
                                          CorFundo.AMARELO, 0);
