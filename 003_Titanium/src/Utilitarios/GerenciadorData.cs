@@ -12,7 +12,7 @@ namespace Titanium.Utilitarios
 		/// </summary>
 		public static DateTime? ObterDataHoraServidor()
 		{
-			// Caso o programa esteja sendo executado no mesmo computador que o Banco de Dados, utilizar a data do próprio computador
+			// Caso o programa esteja sendo executado no mesmo computador que o Banco de Dados, utilizar a data e a hora do próprio computador
 			if (Settings.Default.enderecoBanco.ToUpper() == TrataString.RemoveAcentos(SystemInformation.ComputerName).ToUpper() ||
 				Settings.Default.enderecoBanco.ToUpper() == "LOCALHOST")
 				return DateTime.Now;
