@@ -16,7 +16,8 @@ namespace Titanium.Utilitarios
         /// </summary>
         public static RetornoPesquisaWeb CEP(string numeroCep)
         {
-            numeroCep = numeroCep.Replace(".", "").Replace("-", "");
+            // A cleared CEP (null, from ConversorDesmascara) is not looked up, like any other incomplete one.
+            numeroCep = (numeroCep ?? "").Replace(".", "").Replace("-", "");
             
             if (numeroCep.Length != 8)
                 return null;

@@ -349,7 +349,7 @@ namespace SyvoVio.Cadastro.MotoristasTaxis
         private void CepTextBox_OnSourceUpdated(object sender, DataTransferEventArgs e)
         {
             var itemAtual = View.CurrentItem as syvovio_motorista_taxi;
-            var retorno=string.IsNullOrEmpty(itemAtual.ende_cep)?null:PesquisaWeb.CEP(itemAtual.ende_cep);
+            var retorno=PesquisaWeb.CEP(itemAtual.ende_cep);
             // State and municipality stay editable only when the postal code lookup returns
             // nothing (or the CEP was cleared); a found address locks them to the lookup result.
             this.ufComboBox.IsEnabled = this.municipioComboBox.IsEnabled = (retorno == null);

@@ -202,8 +202,7 @@ namespace Titanium.Ambiente.Empresa
         private void CepTextBox_OnSourceUpdated(object sender, DataTransferEventArgs e)
         {
             var empresaAtual = View.CurrentItem as sistema_empresa;
-            // A cleared CEP arrives as null (ConversorDesmascara) and is looked up as empty.
-            var cepPesquisado = PesquisaWeb.CEP(empresaAtual.ende_cep ?? "");
+            var cepPesquisado = PesquisaWeb.CEP(empresaAtual.ende_cep);
             // A failed lookup (null) leaves UF and municipality editable for manual entry. A
             // successful one locks them.
             ufComboBox.IsEnabled = municipioComboBox.IsEnabled = cepPesquisado == null;

@@ -433,8 +433,6 @@ namespace Titanium.Cadastro.Funcionarios
         {
             if (fichaCadastralStackPanel.Visibility != Visibility.Visible) return;
             var itemAtual = View.CurrentItem as geral_funcionario;
-            // A cleared CEP reaches the record as null, and PesquisaWeb.CEP cannot take it.
-            if (itemAtual.ende_cep == null) return;
 
             var cepPesquisaWeb = PesquisaWeb.CEP(itemAtual.ende_cep);
 

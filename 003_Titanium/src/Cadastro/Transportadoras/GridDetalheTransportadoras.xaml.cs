@@ -297,8 +297,6 @@ namespace Titanium.Cadastro.Transportadoras
 
         private void CepTextBox_OnSourceUpdated(object sender, DataTransferEventArgs e)
         {
-            // A cleared CEP reaches the record as null, and PesquisaWeb.CEP cannot take it.
-            if ((View.CurrentItem as geral_transportadora).ende_cep == null) return;
             var getdadosCep = PesquisaWeb.CEP((View.CurrentItem as geral_transportadora).ende_cep);
             // If the lookup returns null, the address is left untouched.
             if (getdadosCep == null) return;

@@ -459,11 +459,6 @@ namespace Titanium.Cadastro.Transportadores
 
     private void CepTextBox_OnSourceUpdated(object sender, DataTransferEventArgs e)
     {
-      // A cleared CEP reaches the record as null, and PesquisaWeb.CEP cannot take it.
-      if ((View.CurrentItem as geral_transportador).ende_cep == null)
-      {
-        return;
-      }
       // A null result leaves the address, neighbourhood and municipality as they were.
       var logradouro = PesquisaWeb.CEP((View.CurrentItem as geral_transportador).ende_cep);
       if (logradouro == null)
