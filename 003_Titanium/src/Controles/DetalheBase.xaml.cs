@@ -198,9 +198,8 @@ namespace Titanium.Controles
         private void DefineEdicao(bool editando)
         {
             EstaEditando = editando;
-            // In view mode a button stays usable where the screen keeps it for viewing (VisivelAoVisualizar).
             foreach (var controle in TreeHelper.FindChildren<DependencyObject>(Detalhe.ContainerCampos).OfType<IControleValrazo>())
-                controle.defineEditavel(editando || (controle as TitaniumButton)?.VisivelAoVisualizar == true);
+                controle.defineEditavel(editando);
 
             alterarButton.Visibility = editando ? Visibility.Collapsed : Visibility.Visible;
             gravarButton.Visibility = editando ? Visibility.Visible : Visibility.Collapsed;

@@ -70,10 +70,11 @@ namespace Titanium.Ambiente.Usuarios
             ListaBancoCaixaPermitido = new List<ItemCaixaCombinacao>();
             bancoCaixaPermitidoListBox.ItemsSource = ListaBancoCaixaPermitido;
 
-            if (itemAtual == null)
+            if (itemAtual == null || View.IsAddingNew)
             {
                 ListaBancoCaixaPermitido.Add(new ItemCaixaCombinacao {chaveNumerica = -1, texto = @" NENHUMA"});
                 ListaBancoCaixaDisponivel.RemoveAt(1);
+                reativarButton.Visibility = Visibility.Collapsed;
                 return;
             }
 
@@ -129,6 +130,7 @@ namespace Titanium.Ambiente.Usuarios
                 }
                 DesligarButton.Visibility = Visibility.Collapsed;
                 reativarButton.VisivelAoVisualizar = Login.UsuarioRegistrado.logi_usuario == "SUPORTE";
+                reativarButton.defineEditavel(reativarButton.VisivelAoVisualizar);
             }
             else
             {
