@@ -205,10 +205,12 @@ namespace Titanium.Controles
                     }
             }
 
+            // Typed free text is upper-cased; a chosen item keeps its text, since setting Text selects only an
+            // item of exactly that text, case included.
             // ReSharper disable once InvertIf
             if (Items.Count > 0 && (!(Items[0] is ItemCaixaCombinacao)))
             {
-                if (box != null)
+                if (box != null && SelectedItem == null)
                 {
                     var caretIndex = box.CaretIndex;
                     Text = Text.ToUpper();
