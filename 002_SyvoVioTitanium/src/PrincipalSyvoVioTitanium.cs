@@ -140,9 +140,16 @@ namespace SyvoVioTitanium
             Entrada(ambiente, "_Empresa", "_Pontos de Acesso", () => MostraLista(new ListaPontoAcesso()));
             Entrada(ambiente, "_Empresa", "_Gerenciador de TEF", () =>
             {
-                // The screen edits this workstation's row; confirming saves it (SelecaoSucesso must have a handler).
-                var selecao = new SelecaoGerenciadorTef(Login.PontoDeAcesso) { Owner = this };
-                selecao.SelecaoSucesso += (o, a) => Login.ContextoTitanium.SaveChanges();
+                // The screen edits this workstation's row, loaded in a context of its own (Login.PontoDeAcesso may be
+                // another context's row); confirming saves it (SelecaoSucesso must have a handler) and the session takes it.
+                var contexto = new TitaniumEntidades(Login.ConexaoStringTitanium);
+                var pontoDeAcesso = contexto.sistema_ponto_de_acesso.First(p => p.codi_ponto_de_acesso == Login.PontoDeAcesso.codi_ponto_de_acesso);
+                var selecao = new SelecaoGerenciadorTef(pontoDeAcesso) { Owner = this };
+                selecao.SelecaoSucesso += (o, a) =>
+                {
+                    contexto.SaveChanges();
+                    Login.PontoDeAcesso = pontoDeAcesso;
+                };
                 selecao.ShowDialog();
             }, Titanium.Permissoes.Titanium_Ambiente_PontoDeAcessoTL);
             Entrada(ambiente, "_Usuários", "_Usuários e Permissões", () => MostraLista(new ListaUsuarios()));

@@ -203,7 +203,9 @@ namespace Titanium.Utilitarios
 		{
 			ListaItens = new List<Controles.ItemCaixaCombinacao> {
 				new Controles.ItemCaixaCombinacao { chaveNumerica = 0, texto = "Nenhum" },
-				new Controles.ItemCaixaCombinacao { chaveNumerica = 1, texto = "TEF Elgin" }
+				new Controles.ItemCaixaCombinacao { chaveNumerica = 1, texto = "TEF Elgin" },
+				new Controles.ItemCaixaCombinacao { chaveNumerica = 2, texto = "PayGo" },
+				new Controles.ItemCaixaCombinacao { chaveNumerica = 9, texto = "PayGo (homologação)" }
 			};
 		}
 	}

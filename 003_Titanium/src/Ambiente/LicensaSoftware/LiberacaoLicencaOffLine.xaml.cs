@@ -30,7 +30,7 @@ namespace Titanium.Ambiente.LicensaSoftware
         
         private void ConfirmarButton_OnClick(object sender, RoutedEventArgs e)    
         {
-            string codigoLiberarcao = codigoLiberacaoTextBox.Text.Replace("-","").Trim();
+            string codigoLiberarcao = codigoLiberacaoTextBox.Text.Replace("-","").Replace("_","").Trim();
 
             if (codigoLiberarcao.Length < 9)
             {
