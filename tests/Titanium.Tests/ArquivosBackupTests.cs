@@ -35,6 +35,15 @@ namespace Titanium.Tests
             Assert.Equal("segundo", File.ReadAllText(Path.Combine(destino, "leia.txt")));
         }
 
+        // "Criar" (J3) restores BdZerado.bkz with the password of a database not named VALRAZO_SISTEMAS; its one entry
+        // is the SQL that the restore feeds to mysql.
+        [Fact]
+        public void BdZeradoAbreComASenhaDaRestauracaoETrazOsProcedimentos()
+        {
+            GerenciadorArquivos.DescompactarArquivoZipComSenha(EstruturaTests.Estrutura("BdZerado.bkz"), pasta, "bkpZIP");
+            Assert.Equal(File.ReadAllText(EstruturaTests.Estrutura("ProcedimentosEstrutura.sql")), File.ReadAllText(Path.Combine(pasta, "BDZERADO.BKZ")));
+        }
+
         [Fact]
         public void ZipSemSenhaIdaEVolta()
         {

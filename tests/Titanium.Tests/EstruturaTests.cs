@@ -17,8 +17,8 @@ namespace Titanium.Tests
 
         public EstruturaTests(ITestOutputHelper saida) => this.saida = saida;
 
-        private static string Procedimentos([CallerFilePath] string teste = "") =>
-            Path.Combine(Path.GetDirectoryName(teste), "..", "..", "003_Titanium", "Estrutura", "ProcedimentosEstrutura.sql");
+        internal static string Estrutura(string arquivo, [CallerFilePath] string teste = "") =>
+            Path.Combine(Path.GetDirectoryName(teste), "..", "..", "003_Titanium", "Estrutura", arquivo);
 
         // The calls of EstruturaBase.VerificaEstrutura (which needs Login and Settings): same procedures, parameter
         // names and values; returns its error text.
@@ -64,7 +64,7 @@ namespace Titanium.Tests
                     inicio.EnvironmentVariables["MYSQL_PWD"] = servidor.Password;
                     using (var cliente = Process.Start(inicio))
                     {
-                        cliente.StandardInput.Write(File.ReadAllText(Procedimentos()));
+                        cliente.StandardInput.Write(File.ReadAllText(Estrutura("ProcedimentosEstrutura.sql")));
                         cliente.StandardInput.Close();
                         string erro = cliente.StandardError.ReadToEnd();
                         cliente.WaitForExit();
@@ -90,7 +90,8 @@ namespace Titanium.Tests
                     Assert.Equal(esperadas.Distinct().OrderBy(c => c), colunas.OrderBy(c => c));
 
                     // Initial data, as the structure job creates it afterwards (twice: once more beside the structures):
-                    // one blank licensee and one blank active company of that licensee, which the login needs.
+                    // one blank licensee and one blank active company of that licensee, which the login needs, the
+                    // municipalities and the company's first-level account groups, each once.
                     new Dados(banco);
                     new Dados(banco);
                     Assert.Equal("", EstruturaBase.ErroDadosFixos);
@@ -102,6 +103,17 @@ namespace Titanium.Tests
                         linhas.Read();
                         Assert.Equal(new long[] { 1, 1, 1 }, new[] { linhas.GetInt64(0), linhas.GetInt64(1), linhas.GetInt64(2) });
                     }
+                    Assert.Equal("5570 5570 CUIABÁ", new MySqlCommand("SELECT CONCAT(COUNT(*), ' ', COUNT(DISTINCT codi_ibge), ' ', " +
+                        "(SELECT nome_municipio FROM sistema_municipio WHERE esta_municipio = 'MT' AND codi_ibge = '5103403')) FROM sistema_municipio", conn).ExecuteScalar());
+                    var grupos = new List<string>();
+                    using (var leitor = new MySqlCommand("SELECT CONCAT(nume_codigo_extendido, '. ', nome_conta_operacional, ' ', tipo_natureza_conta) " +
+                        "FROM cash_conta_operacional c JOIN sistema_empresa e ON e.codi_empresa = c.codi_empresa WHERE c.nume_nivel_primeiro = " +
+                        "c.nume_codigo_extendido AND c.nume_nivel_segundo IS NULL AND c.nume_nivel_quarto = 0 AND NOT c.esta_inativo " +
+                        "ORDER BY c.codi_conta_operacional", conn).ExecuteReader())
+                        while (leitor.Read())
+                            grupos.Add(leitor.GetString(0));
+                    Assert.Equal(new[] { "1. ATIVO A", "2. PASSIVO P", "3. RECEITAS R", "4. CUSTOS C", "5. DESPESAS D", "6. RESULTADO T",
+                        "7. PATRIMÔNIO LÍQUIDO L" }, grupos);
                 }
                 finally
                 {
