@@ -73,6 +73,7 @@ namespace SyvoVio.Ambiente.FechaMes
                 return;
             }
 
+            GerenciadorFechaMes.GeracaoTxtEmAndamento = true;
             var ggeradorFatorial = new GerenciadorFechaMes();
             
             var geracaoWorker = new BackgroundWorker { WorkerReportsProgress = true };            
@@ -111,7 +112,14 @@ namespace SyvoVio.Ambiente.FechaMes
             geracaoWorker.RunWorkerCompleted +=
                 (o, args) =>
                     {
+                        GerenciadorFechaMes.GeracaoTxtEmAndamento = false;
                         ((Principal)Owner).StatusAtual = "";
+                        if (args.Error != null)
+                        {
+                            ExcecaoValrazo.mostrarMensagem("Ocorreu um erro ao executar o Fechamento.", null, args.Error, false);
+                            GerenciadorMemoria.LimpaLixo();
+                            return;
+                        }
                         if(args.Result is bool){                        
 
                         var tempoResultado = GerenciadorTempo.TempoDecorridoHhMmSs(horaInicio, DateTime.Now);
