@@ -337,9 +337,10 @@ namespace SyvoVio.Cadastro.MotoristasTaxis
                 else
                     itemAtual.path_imagem = openFileDialog.FileName;
 
-                // Saves straight away, so the image path is stored even if the rest of the form is
-                // later cancelled.
-                this.Contexto.SaveChanges();
+                // Saves straight away when no record is being added or edited; otherwise the image
+                // path is stored together with the record when it is saved.
+                if (this.TryFindParent<DetalheBase>()?.EstaEditando != true)
+                    this.Contexto.SaveChanges();
             };
             openFileDialog.ShowDialog(Window.GetWindow(this));
         }
