@@ -69,7 +69,7 @@ namespace SyvoVio.Cadastro.RotasDestinos
                 {
                     break;
                 }
-                numeroRota = Rota.nume_rota.Value;
+                numeroRota = Rota.nume_rota.GetValueOrDefault();
             }
 
             // Starting from zero means an empty table, or one whose lowest code is above 1, gives
