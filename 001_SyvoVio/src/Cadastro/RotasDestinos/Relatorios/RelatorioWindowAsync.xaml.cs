@@ -138,6 +138,8 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
         #region Gerar Múltiplos Relatórios
         private void gerarRelatorioButton_Click(object sender, RoutedEventArgs e)
         {
+            if (RelatorioWorker != null && RelatorioWorker.IsBusy) return;
+
             relatorio = (RelatorioBase) selecaoRelatorioListBox.SelectedItem;
             ReportClass classeRelatorio = relatorio.ClasseRelatorio;
 
@@ -152,6 +154,7 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
             RelatorioWindowAsync geradorRelatorio = new RelatorioWindowAsync();
 
             RelatorioWorker = new BackgroundWorker() {WorkerReportsProgress = true, WorkerSupportsCancellation = true};
+            geradorRelatorio.RelatorioWorker = RelatorioWorker;
 
             RelatorioWorker.DoWork += (o, args) =>
             {
@@ -164,10 +167,12 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
                     RelatorioWorker.ReportProgress(geradorRelatorio.PercentualProgresso, geradorRelatorio.TarefaAtual);
                 };
 
-                // CarregaDadosRelatorio never returns anything but "Sucesso", because its catch
-                // swallows the exception, so the error branches in RunWorkerCompleted are reached
-                // only if something outside that method fails.
+                // CarregaDadosRelatorio returns "Sucesso", or the exception that stopped the load,
+                // which the error branches in RunWorkerCompleted then show.
                 object resultado = geradorRelatorio.CarregaDadosRelatorio();
+
+                if (((BackgroundWorker) o).CancellationPending)
+                    args.Cancel = true;
 
                 // Verifica se não deu erro:
                 if (Equals(resultado, "Sucesso"))
@@ -195,6 +200,8 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
 
             RelatorioWorker.RunWorkerCompleted += (o, args) =>
             {
+                if (args.Cancelled) return;
+
                 ((Principal) Owner).StatusAtual = "";
 
                 #region Verificando se o Relatório foi gerado com sucesso chamando o Método Gerar Relatório:
@@ -280,6 +287,12 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
 
                     foreach (var itemListaRota in listaRota)
                     {
+                        if (RelatorioWorker != null && RelatorioWorker.CancellationPending)
+                        {
+                            GeracaoRptEmAndamento = false;
+                            return ("Cancelado");
+                        }
+
                         // The text before the pipe becomes the status label and the text after it
                         // the elapsed-time label; ProgressChanged reads index 1, so the pipe must
                         // always be present.
@@ -317,7 +330,9 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
 
             catch (Exception excecao)
             {
-                ExcecaoValrazo.mostrarMensagem(null, null, excecao, false);
+                ErroOcorrido = excecao;
+                GeracaoRptEmAndamento = false;
+                return excecao;
             }
 
             #endregion
@@ -336,8 +351,8 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
                 if (MensagemAlerta.Pergunta("Deseja Cancelar a geração do Relatório", CorFundo.VERMELHO) ==
                     BotaoSelecao.SIM)
                 {
-                    // CancelAsync only sets CancellationPending; the loading loop never checks it,
-                    // so the load continues after the window closes.
+                    // CancelAsync only sets CancellationPending; the loading loop checks it and
+                    // stops, and the completion handler then does nothing.
                     RelatorioWorker.CancelAsync();
                     ((Principal) Owner).StatusAtual = "";
                 }
