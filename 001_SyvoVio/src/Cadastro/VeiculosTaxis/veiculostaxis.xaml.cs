@@ -100,7 +100,7 @@ namespace SyvoVio.Cadastro.VeiculosTaxis
             {
                 // The vehicle's own row is excluded by codi_veiculo_taxi, so saving an edit of an
                 // active vehicle does not clash with itself.
-                if (Contexto.syvovio_veiculo_taxi.Any(p => p.nume_veiculo_taxi == itemAtual.nume_veiculo_taxi && (p.data_baixa == DateTime.MinValue || p.data_baixa == null) && p.codi_veiculo_taxi != itemAtual.codi_veiculo_taxi))
+                if (Contexto.syvovio_veiculo_taxi.Any(p => p.codi_empresa == itemAtual.codi_empresa && p.nume_veiculo_taxi == itemAtual.nume_veiculo_taxi && (p.data_baixa == DateTime.MinValue || p.data_baixa == null) && p.codi_veiculo_taxi != itemAtual.codi_veiculo_taxi))
                 {
                     MensagemAlerta.Exibe("Este CÓDIGO de VEÍCULO/TAXI já está ATIVO.", CorFundo.VERMELHO, 0);
                     numeroTaxiTextBox.Focus();
