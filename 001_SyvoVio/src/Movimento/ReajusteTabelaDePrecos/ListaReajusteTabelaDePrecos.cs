@@ -92,7 +92,7 @@ namespace SyvoVio.Movimento.ReajusteTabelaDePrecos
             // Só Permite Cancelar o Reajuste se este for o ÚLTIMO feito e Vigente (não pode existir nenhum posterior)
             //           e
             // Se o Cancelamento pretendido NÃO SEJA de um Reajuste que JÁ ESTÁ CANCELADO                             
-            var UltimoReajusteVigente = !Contexto.syvovio_reajuste_tabela.Any(p => p.codi_empresa == itemAtual.codi_empresa
+            var UltimoReajusteVigente = itemAtual.stat_cancelado != true && !Contexto.syvovio_reajuste_tabela.Any(p => p.codi_empresa == itemAtual.codi_empresa
                                                                                     && p.stat_cancelado == false
                                                                                     && p.codi_reajuste_tabela > itemAtual.codi_reajuste_tabela);
 
