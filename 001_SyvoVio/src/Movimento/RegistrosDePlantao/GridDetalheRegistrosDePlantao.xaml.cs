@@ -194,6 +194,7 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
                 // expiring today stays green.
                 if (itemTaxi.data_vencimento_cnh.Value < DateTime.Today) vencimentoCnhLabel.Foreground = Brushes.Red;
             }
+            imagemFotoMotorista.Source = null;
             if (!string.IsNullOrWhiteSpace(itemTaxi.path_imagem))
             {
                 try
