@@ -67,8 +67,8 @@ namespace SyvoVio.Movimento.TicketsCorridas
             // So pode cancelar
             detalheBase.alterarButton.Visibility =  Visibility.Collapsed;
 
-            // data_ticket.Value throws if the ticket has no date.
-            detalheBase.AdicionaSubTituloCabecalho("Ticket nº " + ticketcorrida.codi_ticket_corrida.ToString() + "  de  " + ticketcorrida.data_ticket.Value.ToShortDateString() + "  às  " +ticketcorrida.hora_ticket.ToString(),null,Brushes.BlueViolet);
+            // A ticket with no date shows an empty date in the header.
+            detalheBase.AdicionaSubTituloCabecalho("Ticket nº " + ticketcorrida.codi_ticket_corrida.ToString() + "  de  " + (ticketcorrida.data_ticket.HasValue ? ticketcorrida.data_ticket.Value.ToShortDateString() : "") + "  às  " +ticketcorrida.hora_ticket.ToString(),null,Brushes.BlueViolet);
          }
       }
     }
