@@ -230,7 +230,10 @@ namespace SyvoVio.Movimento.TicketsCorridas
             double varTempo = DateTime.Now.TimeOfDay.TotalSeconds - itemAtual.hora_ticket.Value.TotalSeconds;
             if (varTempo > 60 || varTempo < 0)
             {
+                var descontoDigitado = itemAtual.valo_desconto;
                 verificaBandeira();
+                itemAtual.valo_desconto = descontoDigitado;
+                valorDescontoTextBox_SourceUpdated(null, null);
             }
             return true;
         }
