@@ -220,7 +220,12 @@ namespace SyvoVio.Movimento.TicketsCorridas
 			// seconds have passed since the stamp.
 			var tempoentre = DateTime.Now.TimeOfDay.TotalSeconds - itemAtual.hora_ticket.Value.TotalSeconds;
 			if (tempoentre > 60 || tempoentre < 0)
+			{
+				var descontoInformado = itemAtual.valo_desconto;
 				verificaBandeira();
+				itemAtual.valo_desconto = descontoInformado;
+				valorDescontoTextBox_SourceUpdated(null, null);
+			}
 			return true;
 		}
 
