@@ -175,10 +175,10 @@ namespace SyvoVio.Movimento.TicketsCorridas
                     valorPesquisa += ticketcorrida.syvovio_motorista_taxi.nome_motorista_taxi;
                 break;
              case 2:
-                // The search uses syvovio_rota.nome_rota, while the list column and the parameter
-                // name show desc_rota.
-                if (ticketcorrida.syvovio_rota  != null)
-                   valorPesquisa = ticketcorrida.syvovio_rota.nome_rota;
+                // The search uses desc_rota, the same field the list column and the parameter
+                // name show.
+                if (ticketcorrida.desc_rota  != null)
+                   valorPesquisa = ticketcorrida.desc_rota;
                 break;
              case 3:
 
