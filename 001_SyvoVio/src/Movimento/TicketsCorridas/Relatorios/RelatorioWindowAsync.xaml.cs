@@ -142,6 +142,8 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
             DateTime dataInicial;
             DateTime dataFinal;
 
+            if (RelatorioWorker != null && RelatorioWorker.IsBusy) return;
+
             relatorio = selecaoRelatorioListBox.SelectedItem as RelatorioBase;
 
             if (!DateTime.TryParse(dataInicialTextBox.Text, out dataInicial) ||
@@ -216,6 +218,12 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
                 var resultado = geradorRelatorio.CarregaDadosRelatorio(dataInicial, dataFinal, motoristaSelecionado,
                     veiculoSelecionado);
 
+                if (((BackgroundWorker)o).CancellationPending)
+                {
+                    args.Cancel = true;
+                    return;
+                }
+
                 // Any text other than "Sucesso" is passed to the completion handler, either as the
                 // stored exception or as the text itself.
                 if (resultado == "Sucesso")
@@ -242,6 +250,12 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
             RelatorioWorker.RunWorkerCompleted += (o, args) =>
             {
                 statusAtualLabel.Content = "";
+
+                if (args.Cancelled)
+                {
+                    progressoStackPanel.Visibility = Visibility.Hidden;
+                    return;
+                }
 
                 if (args.Result is Exception)
                 {
@@ -532,9 +546,11 @@ namespace SyvoVio.Movimento.TicketsCorridas.Relatorios
             }
             catch (Exception e)
             {
-                // Errors are shown here on the worker thread, and "Sucesso" is still returned
-                // afterwards. Tickets added before the error remain in the list.
-                ExcecaoValrazo.mostrarMensagem(null, null, e);
+                // The error is returned for the completion handler to show. Tickets added before
+                // the error remain in the list.
+                ErroOcorrido = e;
+                GeracaoRptEmAndamento = false;
+                return e;
             }
 
             GeracaoRptEmAndamento = false;
