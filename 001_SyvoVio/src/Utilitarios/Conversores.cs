@@ -62,10 +62,13 @@ namespace SyvoVio.Utilitarios
                     {
                         numeroTaxi = taxi.codi_veiculo_taxi;
                     }
+                    else
+                    {
+                        numeroTaxi = 0;
+                    }
                 }
             }
-            // When no vehicle matches, the parsed fleet number itself is returned as if it were a
-            // code.
+            // When no vehicle matches, zero is returned.
             return numeroTaxi;
         }
     }
@@ -119,6 +122,10 @@ namespace SyvoVio.Utilitarios
                     if (taxi != null)
                     {
                         numeroTaxi = taxi.codi_veiculo_taxi;
+                    }
+                    else
+                    {
+                        numeroTaxi = 0;
                     }
                 }
             }
