@@ -86,6 +86,10 @@ namespace SyvoVio.Utilitarios
                     {
                         numeroRota = rota.codi_rota;
                     }
+                    else
+                    {
+                        numeroRota = 0;
+                    }
                 }
             }
 
@@ -134,6 +138,10 @@ namespace SyvoVio.Utilitarios
                     if (motorista_taxi != null)
                     {
                         numeroMotorista = motorista_taxi.codi_motorista_taxi;
+                    }
+                    else
+                    {
+                        numeroMotorista = 0;
                     }
                 }
             }
@@ -186,6 +194,10 @@ namespace SyvoVio.Utilitarios
                     if (motorista_taxi != null)
                     {
                         numeroMotorista = motorista_taxi.codi_motorista_taxi;
+                    }
+                    else
+                    {
+                        numeroMotorista = 0;
                     }
                 }
             }
