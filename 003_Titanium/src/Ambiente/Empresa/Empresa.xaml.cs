@@ -416,9 +416,9 @@ namespace Titanium.Ambiente.Empresa
             if (View == null || View.CurrentItem == null || dataFinalAtividadeTextBox == null)
                 return;
             empresaAtual.data_final_atividade = DateTime.Today;
-            // The round trip through the short time string drops the seconds. Example: 14:37:52
-            // becomes 14:37 under a culture whose short time format is HH:mm.
-            empresaAtual.hora_final_atividade = TimeSpan.Parse(DateTime.Now.ToShortTimeString());
+            // The seconds are dropped. Example: 14:37:52
+            // becomes 14:37.
+            empresaAtual.hora_final_atividade = TimeSpan.FromMinutes(Math.Floor(DateTime.Now.TimeOfDay.TotalMinutes));
             empresaAtual.nome_usuario_final_atividade = Login.UsuarioRegistrado.nome_usuario;
         }
 
