@@ -144,7 +144,7 @@ namespace Titanium.Ambiente.Usuarios
                 Contexto.SaveChanges();
                 MensagemAlerta.Exibe("\nImagem de Fundo de Tela NÃO LOCALIZADA:\n" + pathFundo + "\n\nPara corrigir acesse Ferramentas/Meu Perfil.\n", CorFundo.VERMELHO);
             }
-            else if (!string.IsNullOrEmpty(itemAtual.path_fundo))
+            if (!string.IsNullOrEmpty(itemAtual.path_imagem))
             {
                 try
                 {
