@@ -310,6 +310,10 @@ namespace Titanium.Cadastro.Agenda
             };
 
             janela.ShowDialog();
+
+            View = CollectionViewSource.GetDefaultView(Contexto.geral_contato.OrderBy(p => p.nome_contato).ToList());
+            View.Filter = AplicaFiltro;
+            DatagridPesquisa.ItemsSource = View;
         }
 
         /// <summary>
