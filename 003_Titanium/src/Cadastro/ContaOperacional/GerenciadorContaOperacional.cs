@@ -48,9 +48,9 @@ namespace Titanium.Cadastro.ContaOperacional
                                                     p.nume_nivel_segundo.EstaNuloOuZero() );
           if( contaPai == null )
           {
-            // When no parent is stored, the given account itself is returned with its name
-            // replaced and the level below the parent cleared. The caller's object is changed.
-            contaPai = conta;
+            // When no parent is stored, a copy of the given account's levels is returned with the
+            // placeholder name and the level below the parent cleared. The caller's object is kept.
+            contaPai = CopiarNiveis( conta );
             contaPai.nome_conta_operacional = "Conta Sintética NÃO CADASTRADA";
             contaPai.nume_nivel_segundo = 0;
           }
@@ -62,7 +62,7 @@ namespace Titanium.Cadastro.ContaOperacional
                                                     p.nume_nivel_terceiro.EstaNuloOuZero() );
           if( contaPai == null )
           {
-            contaPai = conta;
+            contaPai = CopiarNiveis( conta );
             contaPai.nome_conta_operacional = "Conta Sintética NÃO CADASTRADA";
             contaPai.nume_nivel_terceiro = 0;
           }
@@ -75,13 +75,24 @@ namespace Titanium.Cadastro.ContaOperacional
                                                     p.nume_nivel_quarto == 0 );
           if( contaPai == null )
           {
-            contaPai = conta;
+            contaPai = CopiarNiveis( conta );
             contaPai.nome_conta_operacional = "Conta Sintética NÃO CADASTRADA";
             contaPai.nume_nivel_quarto = 0;
           }
           break;
       }
       return contaPai;
+    }
+
+    private static cash_conta_operacional CopiarNiveis( cash_conta_operacional conta )
+    {
+      return new cash_conta_operacional
+      {
+        nume_nivel_primeiro = conta.nume_nivel_primeiro,
+        nume_nivel_segundo = conta.nume_nivel_segundo,
+        nume_nivel_terceiro = conta.nume_nivel_terceiro,
+        nume_nivel_quarto = conta.nume_nivel_quarto
+      };
     }
   }
 }
