@@ -316,6 +316,12 @@ namespace Titanium.Cadastro.ContaOperacional
 			if (this.segundoNivelComboBox == null)
 				return;
 			this.segundoNivelComboBox.Visibility = this.terceiroNivelStackPanel.Visibility = this.contaAnaliticaStackPanel.Visibility = this.TipoFixaVariavelStackPanel.Visibility = Visibility.Collapsed;
+			if (View.IsAddingNew)
+			{
+				var contaAtual = View.CurrentItem as cash_conta_operacional;
+				contaAtual.nume_nivel_terceiro = null;
+				contaAtual.nume_nivel_quarto = 0;
+			}
 
 			if (View.IsAddingNew)
 			{
@@ -401,6 +407,10 @@ namespace Titanium.Cadastro.ContaOperacional
 				return;
 			
 			short.TryParse(this.primeiroNivelComboBox.SelectedValue.ToString(), out var codigoPrimeiroNivel) ;
+			contaAtual.nume_nivel_segundo = null;
+			contaAtual.nume_nivel_terceiro = null;
+			contaAtual.nume_nivel_quarto = 0;
+			contaAtual.nume_codigo_reduzido = null;
 
 			this.segundoNivelComboBox.ItemsSource = new ItensContaOperacional(p => (p.nume_nivel_primeiro == codigoPrimeiroNivel) && !p.nume_nivel_segundo.EstaNuloOuZero() && p.nume_nivel_terceiro.EstaNuloOuZero(), 2).ListaItens;
 
