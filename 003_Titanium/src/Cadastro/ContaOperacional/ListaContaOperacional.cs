@@ -190,6 +190,9 @@ namespace Titanium.Cadastro.ContaOperacional
         case 1: // Nome da Conta
           nome += "_" + conta.nume_codigo_reduzido;
           break;
+        case 2: // Código Reduzido
+          Ativo = $"{conta.nume_codigo_reduzido}" == criterio;
+          break;
       }
       // Every index also tests the name, so a classification search can match by name as well.
       return Ativo || nome.Contains( criterio );
