@@ -74,7 +74,7 @@ namespace Titanium.Cadastro.DepartamentoSetor
             // Accents are stripped from both texts, so a search typed without accents still
             // matches accented names.
             String textoPesquisaSemAcento = TrataString.RemoveAcentos(ListaBaseTela.TextoPesquisa).Trim().ToUpper();
-            String nomesemAcento = TrataString.RemoveAcentos(((geral_departamento_setor)o).nome_departamento_setor);
+            String nomesemAcento = TrataString.RemoveAcentos(((geral_departamento_setor)o).nome_departamento_setor).ToUpper();
 
             // A blank search shows every record.
             if (string.IsNullOrWhiteSpace(textoPesquisaSemAcento)) return true;
