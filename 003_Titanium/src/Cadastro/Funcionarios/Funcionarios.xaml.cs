@@ -26,7 +26,7 @@ namespace Titanium.Cadastro.Funcionarios
     public partial class GridDetalheFuncionarios : UserControl, IDetalheGrid
     {
         #region Contrutor
-        private static BindingListCollectionView View;
+        private BindingListCollectionView View;
         private TitaniumEntidades Contexto;
         public Enum PermissaoTela { get { return Permissoes.Titanium_Cadastro_FuncionariosTL; } }
         public List<string> ErrosValidacao { get; set; }
