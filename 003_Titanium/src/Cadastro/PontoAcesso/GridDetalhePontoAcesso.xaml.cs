@@ -290,12 +290,12 @@ namespace Titanium.Cadastro.PontoAcesso
                 }
                 if (((Control)sender).Name.Contains("Bebida"))
                 {
-                    itemAtual.path_impressora_nfce = dialogoImpressao.PrinterSettings.PrinterName;
+                    caminhoRedeBebidaTextBox.Text = dialogoImpressao.PrinterSettings.PrinterName;
                     return;
                 }
                 if (((Control)sender).Name.Contains("Cozinha"))
                 {
-                    itemAtual.path_impressora_nfce = dialogoImpressao.PrinterSettings.PrinterName;
+                    caminhoRedeCozinhaTextBox.Text = dialogoImpressao.PrinterSettings.PrinterName;
                     return;
                 }
                 if (((Control)sender).Name.Contains("CaixaDiario"))
@@ -314,8 +314,10 @@ namespace Titanium.Cadastro.PontoAcesso
         {
             var fd = new FolderBrowserDialog
                 { ShowNewFolderButton = true };
-            fd.ShowDialog();
-            caminhoBackupPontoAcessoTextBox.Text = fd.SelectedPath;
+            if (fd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                caminhoBackupPontoAcessoTextBox.Text = fd.SelectedPath;
+            }
         }
 
         private void modeloImpressoraTicketComboBox_SourceUpdated(object sender, DataTransferEventArgs e)
