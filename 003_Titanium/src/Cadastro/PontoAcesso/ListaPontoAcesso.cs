@@ -137,7 +137,7 @@ namespace Titanium.Cadastro.PontoAcesso
             string pesquisa = ListaBaseTela.TextoPesquisa.Trim().ToUpper();
             var ponto = (sistema_ponto_de_acesso)item;
 
-            return String.IsNullOrWhiteSpace(pesquisa) || ponto.nome_ponto_de_acesso.Contains(pesquisa);
+            return String.IsNullOrWhiteSpace(pesquisa) || ponto.nome_ponto_de_acesso.ToUpper().Contains(pesquisa);
         }
 
         #endregion
