@@ -213,7 +213,9 @@ namespace Titanium.Cadastro.Relacionamentos.Relatorios
                             var dataFinalCompara = short.Parse(dataFinal.Month.ToString().PadLeft(2, '0') +
                                                                dataFinal.Day.ToString().PadLeft(2, '0'));
 
-                            if (dm < dataInicialCompara || dm > dataFinalCompara)
+                            if (dataInicialCompara <= dataFinalCompara
+                                ? (dm < dataInicialCompara || dm > dataFinalCompara)
+                                : (dm < dataInicialCompara && dm > dataFinalCompara))
                                 continue;
                         }
 
