@@ -158,8 +158,8 @@ namespace Titanium.Cadastro.Relacionamentos
 
                         if (infoCertificado.Count() > 2)
                         {
-                            // Exactly 11 characters is formatted as CPF; any other length as CNPJ.
-                            if (infoCertificado[2].Length == 11)
+                            // Exactly 11 characters without the CPF prefix is formatted as CPF; any other length as CNPJ.
+                            if (infoCertificado[2].Replace("CPF:", "").Length == 11)
                             {
                                 cnpjCpfCertificado = TrataString.FormataCpf(infoCertificado[2].Replace("CPF:", ""), false);
                             }
@@ -169,12 +169,13 @@ namespace Titanium.Cadastro.Relacionamentos
                             }
                         }
                         
+                        DateTime.TryParse(textoAcessoCli.Substring(posicaoFinalTexto + 21, 10), out var validadeCertificado);
+                        // Cutting the text past "VALIDADE_CERTIFICADO:" (21 chars) is what
+                        // lets the next pass find the following certificate.
+                        textoAcessoCli = textoAcessoCli.Substring(posicaoFinalTexto + 21);
+
                         if (!String.IsNullOrEmpty(nomeCertificadoLido))
                         {
-                            DateTime.TryParse(textoAcessoCli.Substring(posicaoFinalTexto + 21, 10), out var validadeCertificado);
-                            // Cutting the text past "VALIDADE_CERTIFICADO:" (21 chars) is what
-                            // lets the next pass find the following certificate.
-                            textoAcessoCli = textoAcessoCli.Substring(posicaoFinalTexto + 21);
 
                             // Databases whose name contains CONTABIL are left out of the
                             // certificate list.
@@ -216,9 +217,9 @@ namespace Titanium.Cadastro.Relacionamentos
                 else if (tipoMonitoramento == TipoMonitorAcessoCli.dataVersaoInstalada)
                 {
                     var posiTextoVersao = nomeSistemaInstalado.IndexOf("Versão", 0, StringComparison.Ordinal);
-                    // Requires "Versão" in the system name. The text before it groups rows per
-                    // database and system.
-                    var nomeSistemaAbrev = nomeSistemaInstalado.Substring(0, posiTextoVersao);
+                    // Without "Versão" in the system name the whole name is used. The text before
+                    // it groups rows per database and system.
+                    var nomeSistemaAbrev = posiTextoVersao < 0 ? nomeSistemaInstalado : nomeSistemaInstalado.Substring(0, posiTextoVersao);
                     var itemLista = ListaAcessoCli.FirstOrDefault(p => p.nomeBancoDeDados == nomeBancoDeDados && p.nomeSistemaInstalado.Contains(nomeSistemaAbrev));
                     if (itemLista != null)
                     {
