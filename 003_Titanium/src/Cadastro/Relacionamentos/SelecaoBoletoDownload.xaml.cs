@@ -39,7 +39,10 @@ namespace Titanium.Cadastro.Relacionamentos
         private void downloadButton_OnClick(object sender, RoutedEventArgs e)
         {
             BoletoSelecionado = (Tuple<BoletoInfo, DateTime>) boletosDisponiveisComboBox.SelectedItem;
-            DialogResult = true;
+            if (BoletoSelecionado == null)
+            {
+                return;
+            }
             // The folder dialog starts in the user's Downloads folder.
             var defaultFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads");
 
@@ -58,6 +61,7 @@ namespace Titanium.Cadastro.Relacionamentos
                     // becomes C:\Temp\boleto.pdf.
                     ArquivoBoletoPdf = Path.Combine(folderDialog.SelectedPath, Path.GetFileName(BoletoSelecionado.Item1.arquivo));
                     SelecaoSucesso.Invoke(null, null);
+                    DialogResult = true;
                     Close();
                 }
             }
