@@ -45,7 +45,7 @@ namespace Titanium.Cadastro.Transportadoras.Relatorios
         {
             var relatorio = selecaoRelatorioListBox.SelectedItem as RelatorioBase;
             // An entry with no report class is refused with a message instead of being generated.
-            if (relatorio.ClasseRelatorio == null)
+            if (relatorio == null || relatorio.ClasseRelatorio == null)
             {
                 MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", nenhum relatório válido foi selecionado.", CorFundo.CINZA);
                 return;
