@@ -18,7 +18,7 @@ namespace Titanium.Cadastro.Transportadores
 {
   public partial class GridDetalheTransportadores : IDetalheGrid
   {
-    private static BindingListCollectionView View;
+    private BindingListCollectionView View;
     private TitaniumEntidades Contexto;
 
     public Enum PermissaoTela => Permissoes.Titanium_Cadastro_TransportadoresTL;
@@ -47,7 +47,7 @@ namespace Titanium.Cadastro.Transportadores
                     // A codi_municipio of -1 is shown as the "EXTERIOR" UF. Running the lost-focus
                     // handler afterwards loads that UF's municipality list, so the bound
                     // codi_municipio has a matching item to display.
-                    ufComboBox.SelectedValue = objAtual.codi_municipio == -1 ? "EXTERIOR" : objAtual.sistema_municipio.esta_municipio;
+                    ufComboBox.SelectedValue = objAtual?.codi_municipio == -1 ? "EXTERIOR" : objAtual?.sistema_municipio?.esta_municipio;
                     UfComboBox_OnLostFocus(null, null);
                   }
                   else
