@@ -11,7 +11,7 @@ namespace Titanium.Cadastro.VeiculosMaquinasImoveis
 {
     public partial class GridDetalheCategoriaImobilizado : UserControl, IDetalheGrid
     {
-        static BindingListCollectionView View;
+        BindingListCollectionView View;
         public TitaniumEntidades Contexto;
 
         public System.Enum PermissaoTela => Permissoes.Titanium_Cadastro_CategoriaImobilizadoTL;
