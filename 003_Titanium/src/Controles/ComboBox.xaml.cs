@@ -178,14 +178,14 @@ namespace Titanium.Controles
             // a nonzero value skips ahead with a simulated Tab press.
             if (keyEventArgs.Key == Key.Return || keyEventArgs.Key == Key.Tab)
             {
-                var c = ((Panel) Parent).Children;
-                var indexe = c.IndexOf(this);
+                var c = (Parent as Panel)?.Children;
+                var indexe = c?.IndexOf(this) ?? -1;
 
                 // The first child has no preceding Label to inspect.
                 if (indexe == 0) return;
 
-                if (c[indexe - 1] is Label && Equals((c[indexe - 1] as Label).Content, "-")
-                    && !string.IsNullOrEmpty((c[indexe - 2] as TextBox).Text) && SelectedValue != null && Items.Count > 0 && SelectedValue.ToString() != "0")
+                if (indexe > 1 && c[indexe - 1] is Label && Equals((c[indexe - 1] as Label).Content, "-")
+                    && !string.IsNullOrEmpty((c[indexe - 2] as TextBox)?.Text) && SelectedValue != null && Items.Count > 0 && SelectedValue.ToString() != "0")
                 {
                     if (box != null)
                         box.CaretIndex = 0;
