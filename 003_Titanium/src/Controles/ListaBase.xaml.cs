@@ -783,9 +783,11 @@ namespace Titanium.Controles
 
             GridPesquisa.Focus();
 
-            var gridRow = (DataGridRow)GridPesquisa.ItemContainerGenerator.ContainerFromItem(GridPesquisa.SelectedItem);
             GridPesquisa.ScrollIntoView(GridPesquisa.SelectedItem);
-            gridRow.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+            GridPesquisa.UpdateLayout();
+            var gridRow = (DataGridRow)GridPesquisa.ItemContainerGenerator.ContainerFromItem(GridPesquisa.SelectedItem);
+            if (gridRow != null)
+                gridRow.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
 
             ItemSelecionado = GridPesquisa.SelectedItem;
 
@@ -796,6 +798,7 @@ namespace Titanium.Controles
 
             if (MensagemAlerta.Pergunta(Login.UsuarioRegistrado.nome_usuario + ", você pressionou " + excluirButton.Titulo + "\nQuer mesmo fazer isso ?", CorFundo.BORDO, BotoesVisiveis.SIM_NAO) != BotaoSelecao.SIM)
             {
+                Trava.LiberaTravas(ItemSelecionado, Login.UsuarioRegistrado.codi_usuario);
                 return;
             }
 
@@ -975,6 +978,8 @@ namespace Titanium.Controles
                 (Window.GetWindow(this) as Principal).PainelPrincipal.Visibility = Visibility.Collapsed;
                 (Window.GetWindow(this) as Principal).PanoramaAtual.Visibility = Visibility.Visible;
                 (Window.GetWindow(this) as Principal).PainelPrincipal.Children.Clear();
+                if (Temporizador != null)
+                    Temporizador.Close();
             }
             else
             {
