@@ -47,9 +47,12 @@ namespace Titanium.Controles
             InitializeComponent();
             camposPesquisaPanel.Children.Add(painelPesquisaComposta);
 
+            bool tabSimulado = false;
             Loaded += (b, c) =>
              {
+                 tabSimulado = true;
                  KeyboardSimulator.KeyDown(System.Windows.Forms.Keys.Tab);
+                 KeyboardSimulator.KeyUp(System.Windows.Forms.Keys.Tab);
              };
 
             //Tempo de espera para ele fechar caso não selecione nenhum campo
@@ -58,13 +61,19 @@ namespace Titanium.Controles
             // unless a key was pressed. ticks goes 0 to 6 before the "> 5" test passes.
             timer.Interval = new TimeSpan(0, 0, 1);
             timer.Start();
+            Closed += (b, c) => timer.Stop();
             var ticks = 0;
             bool teclaPressionada = false;
             
-            // Any key preview, of any key, turns off the idle close for the rest of the window's
-            // life.
+            // Any key preview, other than the simulated Tab, turns off the idle close for the rest
+            // of the window's life.
             PreviewKeyDown += ((b, c) =>
             {
+                if (tabSimulado && c.Key == Key.Tab)
+                {
+                    tabSimulado = false;
+                    return;
+                }
                 teclaPressionada = true;
             });
 
