@@ -65,10 +65,19 @@ namespace Titanium.Controles
 				var be = GetBindingExpression(IsCheckedProperty);
 				if (be == null)
 					return;
-				// This rebinds IsChecked using only the original path, so TargetUpdated fires and
+				// This rebinds IsChecked using the original path, so TargetUpdated fires and
 				// a null pushed from the source becomes false. The converter, mode and explicit
-				// source of the original binding are not carried over.
+				// source of the original binding are carried over.
 				var binding = new Binding();
+				var original = be.ParentBinding;
+				if (original.Source != null) binding.Source = original.Source;
+				else if (original.ElementName != null) binding.ElementName = original.ElementName;
+				else if (original.RelativeSource != null) binding.RelativeSource = original.RelativeSource;
+				binding.Converter = original.Converter;
+				binding.ConverterParameter = original.ConverterParameter;
+				binding.ConverterCulture = original.ConverterCulture;
+				binding.Mode = original.Mode;
+				binding.UpdateSourceTrigger = original.UpdateSourceTrigger;
 
 				binding.NotifyOnSourceUpdated = true;
 				binding.NotifyOnTargetUpdated = true;
