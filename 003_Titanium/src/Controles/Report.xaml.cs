@@ -186,15 +186,21 @@ namespace Titanium.Controles
                             // Seta impressora passada como parametro como sendo a default
                             myPrinters.SetDefaultPrinter(nomeImpressoraDestino);
                         }
-                        // Insere a impressora que deverá imprimir o Relatório
-                        relatorio.ClasseRelatorio.PrintOptions.PrinterName = nomeImpressoraDestino;
-
-                        // Imprime e retorna a impressora para estado default, caso seja diferente
-                        relatorio.ClasseRelatorio.PrintToPrinter(numeroCopias, false, 1, 999);
-                        if (impressoraDefaultMaquina != nomeImpressoraDestino)
+                        try
                         {
-                            // Retorna para impressora default
-                            myPrinters.SetDefaultPrinter(impressoraDefaultMaquina);
+                            // Insere a impressora que deverá imprimir o Relatório
+                            relatorio.ClasseRelatorio.PrintOptions.PrinterName = nomeImpressoraDestino;
+
+                            // Imprime e retorna a impressora para estado default, caso seja diferente
+                            relatorio.ClasseRelatorio.PrintToPrinter(numeroCopias, false, 1, 999);
+                        }
+                        finally
+                        {
+                            if (impressoraDefaultMaquina != nomeImpressoraDestino)
+                            {
+                                // Retorna para impressora default
+                                myPrinters.SetDefaultPrinter(impressoraDefaultMaquina);
+                            }
                         }
                         if (relatorio.ClasseRelatorio.PrintOptions.PaperOrientation != PaperOrientation.Landscape)
                         {
