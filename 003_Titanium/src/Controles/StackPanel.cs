@@ -15,6 +15,7 @@ namespace Titanium.Controles
                 try
                 {
                     bool teste = GerenciadorPermissoes.UsuarioAtualPossui(value);
+                    this.possuiPermissao = teste;
                     this.ModificaVisibilidade(teste, this.possuiParametro);
                 }
                 catch
