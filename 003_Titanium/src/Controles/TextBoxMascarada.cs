@@ -86,10 +86,12 @@ namespace Titanium.Controles
                 newBinding.Converter = new ConversorDesmascara();
 
                 BindingExpression be = GetBindingExpression(TextProperty);
-                // Without an existing Text binding this returns from the whole handler, so the
-                // initial validation and SelectAll below are skipped as well.
+                // Without an existing Text binding there is nothing to rebind, so the initial
+                // validation and SelectAll run here before returning from the handler.
                 if (be == null)
                 {
+                    verificaValidade(null, null);
+                    SelectAll();
                     return;
                 }
                 newBinding.Path = be.ParentBinding.Path;
