@@ -124,8 +124,8 @@ namespace Titanium.Controles
                 return;
             }
 
-            // Only an empty string fails; a null Text, the property default, passes.
-            if (this.Text == "" && this.RejeitaNulo)
+            // An empty string or a null Text, the property default, fails.
+            if (string.IsNullOrEmpty(this.Text) && this.RejeitaNulo)
             {
                 this.isValid = false;
                 this.mensagemErro = "O campo não pode ser nulo.";
