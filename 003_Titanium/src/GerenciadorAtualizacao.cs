@@ -41,11 +41,11 @@ namespace Titanium
             if (origemAtualizacao == "DriveTPS")
                 PathArquivoRarPribenix = "http://atualizacao.example:8080/DriveTPS/" + NomeArquivoRar;
 
-            PastaServidorLocal = Path.Combine(Login.PastaArquivosComunsValrazo, "Atualizacao");
-            InfoArquivoRarServidorLocal = new FileInfo(PastaServidorLocal + @"\" + NomeArquivoRar);
-
             if (string.IsNullOrEmpty(Login.PastaArquivosComunsValrazo))
                 return;
+
+            PastaServidorLocal = Path.Combine(Login.PastaArquivosComunsValrazo, "Atualizacao");
+            InfoArquivoRarServidorLocal = new FileInfo(PastaServidorLocal + @"\" + NomeArquivoRar);
 
 
             var downloadRarPribenix = GerenciadorParametros.ObterParametro(Login.ClienteValrazo, Parametros.C_BLOQUEAR_ATUALIZACAO_AUTOMATICA_SN) != "S";
@@ -219,7 +219,7 @@ namespace Titanium
                 }
 
                 double versaoAtualizadaNoRar = 0;
-                var arquivosRarNaPasta = Directory.GetFileSystemEntries(Path.Combine(caminhoLocalSetup, "Application Files")).Where(p => p.ToUpper().Contains(ProgramaAtual.ToUpper())).OrderByDescending(q => q.ToString());
+                var arquivosRarNaPasta = Directory.GetFileSystemEntries(Path.Combine(caminhoLocalSetup, "Application Files")).Where(p => p.ToUpper().Contains(ProgramaAtual.ToUpper())).OrderByDescending(q => { double v; double.TryParse(q.Contains("_") ? q.Substring(q.IndexOf("_")).Replace("_", "") : "", out v); return v; }).ThenByDescending(q => q.ToString());
 
                 if (arquivosRarNaPasta.Count() > 0 && arquivosRarNaPasta.First().Contains("_"))
                 {
