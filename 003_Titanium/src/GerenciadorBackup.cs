@@ -196,7 +196,7 @@ namespace Titanium
 
                 // The BKP user always proceeds. Other users proceed unless the access point has
                 // automatic remote backup disabled.
-                var executar = (Login.UsuarioRegistrado.logi_usuario == "BKP" || !Login.PontoDeAcesso.stat_desativa_backup_auto_webpacto);
+                var executar = (Login.UsuarioRegistrado.logi_usuario == "BKP" || !(Login.PontoDeAcesso?.stat_desativa_backup_auto_webpacto ?? false));
 
                 try
                 {
@@ -781,8 +781,8 @@ namespace Titanium
                     // BDZERADO.BKZ keeps the paths as set above.
                     if (!arquivoEmUpper.Contains("BDZERADO.BKZ") && arquivoEmUpper.Contains("."))
                     {
-                        pathNomeArquivoDescriptografado = pathNomeArquivoDescriptografado.Split('.')[0] + ".EXE";
-                        pathNomeArquivo2 = pathNomeArquivoDescriptografado.Split('.')[0] + ".SHA";
+                        pathNomeArquivoDescriptografado = Path.Combine(Path.GetDirectoryName(pathNomeArquivoDescriptografado), Path.GetFileName(pathNomeArquivoDescriptografado).Split('.')[0] + ".EXE");
+                        pathNomeArquivo2 = Path.ChangeExtension(pathNomeArquivoDescriptografado, ".SHA");
                     }
 
                     // Stale copies from earlier runs are removed first, so the existence checks
@@ -841,10 +841,11 @@ namespace Titanium
                 OperacaoBackupEmAndamento = false;
                 return sucess;
             }
-            catch (Win32Exception)
+            catch (Win32Exception e)
             {
+                ErroOcorrido = e;
                 OperacaoBackupEmAndamento = false;
-                return true;
+                return false;
             }
             catch (Exception e)
             {
