@@ -19,16 +19,16 @@ namespace Titanium.Movimento.CartaFrete
         public List<string> ErrosValidacao { get; set; }
 
         /// <summary>
-        /// Static, so every open detail grid shares the view of the most recently built one.
+        /// Each detail grid keeps the view it was built with.
         /// </summary>
-        private static System.Windows.Data.BindingListCollectionView View;
+        private System.Windows.Data.BindingListCollectionView View;
 
         public System.Windows.Data.BindingListCollectionView ViewAtual
         {
             get { return View; }
         }
 
-        public static TitaniumEntidades Contexto;
+        public TitaniumEntidades Contexto;
 
         public System.Windows.Controls.Panel ContainerCampos
         {
@@ -80,7 +80,8 @@ namespace Titanium.Movimento.CartaFrete
         public bool AntesDeGravar()
         {
             // Accepted dates run from year 2014 up to today; future dates are rejected.
-            if (Convert.ToDateTime(dataCartaFreteTextBox.Text) > DateTime.Today || Convert.ToDateTime(dataCartaFreteTextBox.Text).Year < 2014)
+            DateTime dataCartaFrete;
+            if (!DateTime.TryParse(dataCartaFreteTextBox.Text, out dataCartaFrete) || dataCartaFrete > DateTime.Today || dataCartaFrete.Year < 2014)
             {
                 MensagemAlerta.Exibe(Login.UsuarioRegistrado.nome_usuario + ", Data da Produção RECUSADA !", CorFundo.VERMELHO);
                 dataCartaFreteTextBox.Focus();
