@@ -22,7 +22,7 @@ namespace Titanium.Movimento.MarcacaoPonto
         public UIElement PrimeiroCampo { get { return funcionarioComboBox; } }
         public BindingListCollectionView ViewAtual { get { return View; } }
         public Panel ContainerCampos { get { return camposGrid; } }
-        private static BindingListCollectionView View;
+        private BindingListCollectionView View;
 
         #endregion
 
