@@ -104,25 +104,25 @@ namespace Titanium.Movimento.MarcacaoPonto.Relatorios
                     });
 
                     // A null time compares as false, so a missing clock-in adds no note. Only the
-                    // Minutes component is recorded: 08:17 gives "17    Minutos".
+                    // minutes past 08:00 are recorded: 08:17 gives "17    Minutos".
                     if (marcacao.hora_entrada > new TimeSpan(8, 0, 0))
                     {
-                        totalMinutos = marcacao.hora_entrada.Value.Minutes;
+                        totalMinutos = (int)(marcacao.hora_entrada.Value - new TimeSpan(8, 0, 0)).TotalMinutes;
                         listaMarcacao.Last().totalMinutosEntradaAtrasado = totalMinutos + "    Minutos";
                     }
                     // The same rule applies to a return from lunch after 13:00: 13:05 gives "5
                     // Minutos".
                     if (marcacao.hora_retorno_almoco > new TimeSpan(13, 0, 0))
                     {
-                        totalMinutos = marcacao.hora_retorno_almoco.Value.Minutes;
+                        totalMinutos = (int)(marcacao.hora_retorno_almoco.Value - new TimeSpan(13, 0, 0)).TotalMinutes;
                         listaMarcacao.Last().totalMinutoEntradaAlmocoAtrasado = totalMinutos + "    Minutos";
                     }
 
-                    // Lunch departure counts from 11:25, so 25 is subtracted from the minutes
-                    // component: 11:40 gives "15    Minutos".
+                    // Lunch departure counts from 11:25, so the minutes past 11:25 are
+                    // recorded: 11:40 gives "15    Minutos".
                     if (marcacao.hora_saida_almoco > new TimeSpan(11, 25, 0))
                     {
-                        TotalMinutoImpar = marcacao.hora_saida_almoco.Value.Minutes - 25;
+                        TotalMinutoImpar = (int)(marcacao.hora_saida_almoco.Value - new TimeSpan(11, 25, 0)).TotalMinutes;
                         listaMarcacao.Last().TotalSaidaAlmoco = TotalMinutoImpar + "    Minutos";
                     }
 
