@@ -268,6 +268,7 @@ namespace Titanium.Movimento.PontoDeAcesso
       
         private void VendaPixElginButton_OnClick(object sender, RoutedEventArgs e)
         {
+            GerenciadorArquivos.DeletarArquivo(GerenciadorTef.PathArqResposta); // Apagar arquivo de resposta anterior
             var numeroVenda = GerenciadorTef.ObterProximaVenda();
             var random = new Random();
             // Same range as the card sale: 1000 to 1998.
