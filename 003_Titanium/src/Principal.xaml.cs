@@ -148,15 +148,18 @@ namespace Titanium
             back.DoWork += (a, b) =>
             {
                 //Grava em arquivo para não rodar mais de uma vez
-                StreamWriter chamada = new StreamWriter(arquivoLog);
+                StreamWriter chamada = null;
                 try
                 {
+                    chamada = new StreamWriter(arquivoLog);
                     // The start time is written with an empty end marker before any task runs, so
                     // another instance reading the log sees a run in progress.
                     chamada.Write("HORA_INICIO:" + dataHoraInicioOperacao.ToString() + "\r\nHORA_TERMINO:" + "\r\nPONTO_DE_ACESSO:" + Environment.GetEnvironmentVariable("COMPUTERNAME"));
-                    chamada.Close();
                 }
-                catch (Exception) { }
+                finally
+                {
+                    chamada?.Close();
+                }
 
                 // The list exists only after AdicionaMovimentoAutomatico has been called at least
                 // once.
@@ -176,6 +179,11 @@ namespace Titanium
             {
                 // When any task fails, the log is not rewritten and keeps the empty end marker, so
                 // the next check falls back to the 7 minute estimate.
+                if (b.Error != null)
+                {
+                    MensagemAlerta.Exibe(b.Error.Message, CorFundo.AMARELO, 0);
+                    return;
+                }
                 if (!string.IsNullOrEmpty(resultado))
                 {
                     MensagemAlerta.Exibe(resultado, CorFundo.AMARELO, 0);
