@@ -70,6 +70,10 @@ namespace Titanium.Utilitarios
                     return "E";
                 case "FINALIZADO":
                     return "F";
+                case "ENTREGA PARCIAL":
+                    return "P";
+                case "TODOS":
+                    return "T";
                 default:
                     return "";
             }
