@@ -27,7 +27,7 @@ namespace Titanium.Tests
             var destino = Directory.CreateDirectory(Path.Combine(pasta, "destino")).FullName;
             GerenciadorArquivos.CriarArquivoZipComSenha(DoisArquivos(), bkz, "senha-de-teste");
 
-            GerenciadorArquivos.DescompactarArquivoZipComSenha(bkz, destino, "outra");
+            Assert.ThrowsAny<Exception>(() => GerenciadorArquivos.DescompactarArquivoZipComSenha(bkz, destino, "outra"));
             Assert.False(File.Exists(Path.Combine(destino, "dump.sql")));
 
             GerenciadorArquivos.DescompactarArquivoZipComSenha(bkz, destino, "senha-de-teste");
@@ -49,6 +49,8 @@ namespace Titanium.Tests
         {
             string zip = Path.Combine(pasta, "arquivos.zip");
             var destino = Directory.CreateDirectory(Path.Combine(pasta, "destino")).FullName;
+            // A larger archive left by an earlier run is replaced whole.
+            File.WriteAllBytes(zip, new byte[100000]);
             GerenciadorArquivos.CriarArquivoZipSemSenha(DoisArquivos(), zip);
             GerenciadorArquivos.DescompactarArquivoRarZip(zip, destino);
             Assert.Equal("INSERT INTO t VALUES ('ação');", File.ReadAllText(Path.Combine(destino, "dump.sql")));

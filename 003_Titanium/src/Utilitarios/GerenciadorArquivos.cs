@@ -184,7 +184,7 @@ namespace Titanium.Utilitarios
 		{
 			// Entries use only the file name, without folders. Paths that do not exist are
 			// skipped.
-			using (var fileStream = File.OpenWrite(arquivoZip2Destino))
+			using (var fileStream = File.Create(arquivoZip2Destino))
 			using (var writer = WriterFactory.Open(fileStream, ArchiveType.Zip, CompressionType.Deflate))
 				foreach (string arq in arquivos)
 					if (File.Exists(arq))
@@ -211,8 +211,8 @@ namespace Titanium.Utilitarios
 				foreach (string caminho in listaCompactar)
 				{
 					// Files go to the archive root and folders go under their own name. An item
-					// that cannot be added is skipped, and a failed Save is swallowed, so the
-					// caller gets no signal either way.
+					// that cannot be added is skipped, and a failed Save is passed on to the
+					// caller.
 					if (File.Exists(caminho))
 					{
 						try
@@ -245,7 +245,7 @@ namespace Titanium.Utilitarios
 				}
 				catch (Exception)
 				{
-
+					throw;
 				}
 			}
 		}
@@ -271,15 +271,15 @@ namespace Titanium.Utilitarios
 						try
 						{
 							// Entries whose path would leave the destination folder are skipped.
-							// An exception stops the loop and is swallowed, so entries extracted
-							// before it stay on disk.
+							// An exception stops the loop and is passed on to the caller, so entries
+							// extracted before it stay on disk.
 							foreach (ZipEntry entrada in zip)
 								if (CaminhoDentroDaPasta(pastaDestino, entrada.FileName))
 									entrada.Extract(pastaDestino, ExtractExistingFileAction.OverwriteSilently);
 						}
 						catch (Exception)
 						{
-
+							throw;
 						}
 					}
 					else
