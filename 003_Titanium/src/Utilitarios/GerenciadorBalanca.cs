@@ -63,7 +63,9 @@ namespace Titanium.Utilitarios {
                             } catch (Exception) {
                                 throw;
                             }
-                            MensagemAlerta.Exibe("Peso Lido" + portaSerialCapturada, CorFundo.AZUL, 0);
+                            if (!string.IsNullOrEmpty(portaSerialCapturada)) {
+                                MensagemAlerta.Exibe("Peso Lido" + portaSerialCapturada, CorFundo.AZUL, 0);
+                            }
                         }
 
                         if (modeloBalanca == "RODOWT3000I") {
@@ -71,9 +73,11 @@ namespace Titanium.Utilitarios {
                             if (portaSerialCapturada.Contains("ST,GS,")) {
                                 var posicaoPeso = portaSerialCapturada.LastIndexOf("ST,GS,");
                                 // Skips the 6-character marker plus one character and takes 8
-                                // characters. Fewer remaining characters throw, and the catch
-                                // counts that as a failed attempt.
-                                pesoBalanca = portaSerialCapturada.Substring(posicaoPeso + 7, 8);
+                                // characters. With fewer remaining characters it keeps listening
+                                // for the rest of the data.
+                                if (portaSerialCapturada.Length >= posicaoPeso + 15) {
+                                    pesoBalanca = portaSerialCapturada.Substring(posicaoPeso + 7, 8);
+                                }
                             }
                         } else if (modeloBalanca == "TOLEDO 8217") {
 
@@ -87,7 +91,7 @@ namespace Titanium.Utilitarios {
                                 pesoBalanca = portaSerialCapturada.Substring(1, 5);
                             }
 
-                            if (portaSerialCapturada.StartsWith("☻")) {
+                            if (portaSerialCapturada.StartsWith("☻") && pesoBalanca.Length >= 2) {
                                 pesoBalanca = portaSerialCapturada.Substring(1, pesoBalanca.Length - 2);
                             }
                         }
