@@ -45,9 +45,9 @@ namespace Titanium.Utilitarios {
                         if (!string.IsNullOrEmpty(email)) {
                             // Montar destinatário que recebreá o email
                             emailDestinatario = emailDestinatario + email + ", ";
-                            MailMessage mailMessage = new MailMessage(nomeEmitente, email.Trim(), tituloEmail, textoEmail) {
+                            using (MailMessage mailMessage = new MailMessage(nomeEmitente, email.Trim(), tituloEmail, textoEmail) {
                                 Priority = MailPriority.High
-                            };
+                            }) {
                             // Anexar os arquivos ao e-mail
                             foreach (string anexo in listaAnexos) {
                                 // Attachments are opened for each message. A missing file throws
@@ -55,16 +55,18 @@ namespace Titanium.Utilitarios {
                                 mailMessage.Attachments.Add(new Attachment(anexo));
                             }
 
-                            SmtpClient smtpClient = new SmtpClient(smtpEmitente) {
+                            using (SmtpClient smtpClient = new SmtpClient(smtpEmitente) {
                                 UseDefaultCredentials = false,
                                 Port = Login.EmpresaRegistrada.port_smtp_server <= 0 ? 587 : Login.EmpresaRegistrada.port_smtp_server,
                                 EnableSsl = Login.EmpresaRegistrada.prot_smtp_ssl_tls,
                                 DeliveryMethod = SmtpDeliveryMethod.Network,
                                 Credentials = new NetworkCredential(contaEmitente, senhaEmitente)
-                            };
+                            }) {
 
                             // Envio do e-mail
                             smtpClient.Send(mailMessage);
+                            }
+                            }
                         }
                     }
                     args.Result = true;
