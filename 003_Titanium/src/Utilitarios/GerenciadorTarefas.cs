@@ -24,8 +24,8 @@ namespace Titanium.Utilitarios {
 
             // A line "message|station" names the station doing the work. Without '|', the whole
             // line is the message and the local station name is used. An empty file makes ReadLine
-            // return null, so Contains throws.
-            if (linha.Contains("|")) {
+            // return null, which leaves the message empty.
+            if (linha != null && linha.Contains("|")) {
                 msgEmProcesso = linha.Split('|')[0];
                 estacaoModalPendencia = linha.Split('|')[1];
             }
@@ -48,7 +48,7 @@ namespace Titanium.Utilitarios {
             string msgEmProcesso = linha;
             string estacaoModalPendencia = Login.PontoDeAcesso.nome_ponto_de_acesso;
 
-            if (linha.Contains("|")) {
+            if (linha != null && linha.Contains("|")) {
                 msgEmProcesso = linha.Split('|')[0];
                 estacaoModalPendencia = linha.Split('|')[1];
             }
