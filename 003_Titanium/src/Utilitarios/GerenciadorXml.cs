@@ -20,7 +20,7 @@ namespace Titanium.Utilitarios {
                 return "";
             }
 
-            var retorno = tags[0].Cast<XmlElement>()
+            var retorno = tags[0].OfType<XmlElement>()
                 .Where((e) => e.Name == elementName)
                 .Select((e) => e.InnerText)
                 .FirstOrDefault();
