@@ -145,7 +145,7 @@ namespace Titanium.Utilitarios
         public static bool SendFileToPrinter(string szPrinterName, string szFileName)
         {
             // Open the file.  
-            FileStream fs = new FileStream(szFileName, FileMode.Open);
+            FileStream fs = new FileStream(szFileName, FileMode.Open, FileAccess.Read);
             // The whole file is read into memory and then copied to unmanaged memory, because
             // WritePrinter takes a raw pointer. A missing file makes the FileStream constructor
             // throw FileNotFoundException.
@@ -187,9 +187,9 @@ namespace Titanium.Utilitarios
             // The string is converted with the system ANSI code page and a null terminator is
             // appended. dwCount is the character count, so the terminator is not sent.
             pBytes = Marshal.StringToCoTaskMemAnsi(szString);
-            SendBytesToPrinter(szPrinterName, pBytes, dwCount);
+            bool bSuccess = SendBytesToPrinter(szPrinterName, pBytes, dwCount);
             Marshal.FreeCoTaskMem(pBytes);
-            return true;
+            return bSuccess;
         }
 
 
