@@ -27,6 +27,7 @@ namespace Titanium.Tests
         {
             Assert.Equal("ABC-1D23", "ABC1D23".FormataPlacaVeiculo());
             Assert.Equal("78.000-000", "78000000".FormataCep());
+            Assert.Equal("78.00-", "7800".FormataCep());
             Assert.Equal("13.123.456-7", "13.123.456-7".FormataIeMt(false));
             Assert.Equal("Nota Fiscal XML Parser", "NotaFiscalXMLParser".AdicionaEspacos(true));
         }

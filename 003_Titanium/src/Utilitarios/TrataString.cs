@@ -477,10 +477,10 @@ namespace Titanium.Utilitarios
             input = input.Trim();
 
             // "78000000" becomes "78.000-000". Only the first eight characters are used.
-            var formatado = input.Substring(0, 2) + ".";
+            var formatado = input.Trunca(2) + ".";
             if (input.Length > 3)
             {
-                formatado += input.Substring(2, 3) + "-";
+                formatado += input.Substring(2).Trunca(3) + "-";
             }
             if (input.Length > 7)
             {
