@@ -28,8 +28,7 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
                     new RelatorioTabelaDePrecos(),false)
             };
             selecaoRelatorioListBox.ItemsSource = Relatorios;
-            // Selecting the only entry up front lets F9 create the report at once;
-            // gerarRelatorioButton_Click casts SelectedItem without checking it.
+            // Selecting the only entry up front lets F9 create the report at once.
             selecaoRelatorioListBox.SelectedIndex = 0;
             selecaoRelatorioListBox.Focus();
         }
@@ -141,6 +140,7 @@ namespace SyvoVio.Cadastro.RotasDestinos.Relatorios
             if (RelatorioWorker != null && RelatorioWorker.IsBusy) return;
 
             relatorio = (RelatorioBase) selecaoRelatorioListBox.SelectedItem;
+            if (relatorio == null) return;
             ReportClass classeRelatorio = relatorio.ClasseRelatorio;
 
             progressoStackPanel.Visibility = Visibility.Visible;

@@ -135,7 +135,7 @@ namespace Titanium.Cadastro.Relacionamentos.Relatorios
 
             var relatorio = selecaoRelatorioListBox.SelectedItem as RelatorioBase;
 
-            var rep = relatorio.ClasseRelatorio;
+            var rep = relatorio?.ClasseRelatorio;
 
             if (rep == null)
             {

@@ -60,7 +60,7 @@ namespace Titanium.Cadastro.Transportadores.Relatorios
             var relatorio = (this.selecaoRelatorioListBox.SelectedItem as RelatorioBase);
 
             // An entry without a report class shows a grey warning instead of generating anything.
-            if (relatorio.ClasseRelatorio == null)
+            if (relatorio?.ClasseRelatorio == null)
             {
                 MensagemAlerta.Exibe(Titanium.Login.UsuarioRegistrado.nome_usuario + ", nenhum relatório válido foi selecionado.", CorFundo.CINZA);
                 return;

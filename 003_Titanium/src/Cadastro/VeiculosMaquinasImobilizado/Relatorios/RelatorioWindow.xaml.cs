@@ -111,7 +111,7 @@ namespace Titanium.Cadastro.VeiculosMaquinasImobilizado.Relatorios
             // ===========================
             // Verificação de Dados
 
-            if (relatorio.ClasseRelatorio == null)
+            if (relatorio?.ClasseRelatorio == null)
             {
                 MensagemAlerta.Exibe
                 (

@@ -46,7 +46,7 @@ namespace Titanium.Movimento.MarcacaoPonto.Relatorios
             carregandoOperacaoParalelaImage.Visibility = System.Windows.Visibility.Visible;
 
             var operacao = (selecaoRelatorioListBox.SelectedItem as RelatorioBase);
-            var relatorio = operacao.ClasseRelatorio;
+            var relatorio = operacao?.ClasseRelatorio;
 
             if (relatorio == null)
             {
