@@ -87,7 +87,7 @@ namespace SyvoVio.Movimento.ReajusteTabelaDePrecos
             registroCorrente.codi_usuario = Titanium.Login.UsuarioRegistrado.codi_usuario;
             registroCorrente.data_reajuste = DateTime.Today;
             // The time is rebuilt from its long time text, so it carries no fractions of a second.
-            registroCorrente.hora_reajuste = TimeSpan.Parse(DateTime.Now.ToLongTimeString());
+            registroCorrente.hora_reajuste = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
 
             // A fresh handler is attached on every call. It gives the reason field focus whenever
             // its visibility changes.

@@ -61,7 +61,7 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
             // Parsing ToLongTimeString drops the fractional seconds and depends on the current
             // culture's time format round-tripping through TimeSpan.Parse. For example,
             // 14:05:09.731 becomes 14:05:09.
-            novo.hora_inicio = TimeSpan.Parse(DateTime.Now.ToLongTimeString());
+            novo.hora_inicio = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
             // This handler is added again on every call, so the field focuses once for each new
             // shift started in this screen's lifetime.
             PrimeiroCampo.IsVisibleChanged += (sender, args) => PrimeiroCampo.Focus();
@@ -221,7 +221,7 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
             // Focusing the end date always overwrites any stored end with the current date and
             // time, including on a shift that is already closed.
             itemAtual.data_termino = DateTime.Today;
-            itemAtual.hora_termino = TimeSpan.Parse(DateTime.Now.ToLongTimeString());
+            itemAtual.hora_termino = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
         }
     }
 }

@@ -88,7 +88,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 			novoTicketCorrida.data_ticket = DateTime.Today;
 			// Going through ToLongTimeString drops the fraction of a second. The resulting format
 			// depends on the culture.
-			novoTicketCorrida.hora_ticket = TimeSpan.Parse(DateTime.Now.ToLongTimeString());
+			novoTicketCorrida.hora_ticket = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
 			novoTicketCorrida.qtde_passageiro = 1;
 			novoTicketCorrida.valo_desconto = 0;
 
@@ -363,7 +363,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 			if (View.IsAddingNew)
 			{
 				itemAtual.data_ticket = DateTime.Today;
-				itemAtual.hora_ticket = TimeSpan.Parse(DateTime.Now.ToLongTimeString());
+				itemAtual.hora_ticket = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
 			}
 
 			DetalheBase detalhe = TreeHelper.TryFindParent<DetalheBase>(this);

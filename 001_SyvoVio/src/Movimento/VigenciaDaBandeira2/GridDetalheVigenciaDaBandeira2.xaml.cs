@@ -69,7 +69,7 @@ namespace SyvoVio.Movimento.VigenciaDaBandeira2
             novaVigencia.data_inicio = DateTime.Today;
             // Converting through the long time string drops fractions of a second, giving for
             // example 14:05:09 instead of 14:05:09.734.
-            novaVigencia.hora_inicio = TimeSpan.Parse(DateTime.Now.ToLongTimeString());
+            novaVigencia.hora_inicio = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
 
             // The field cannot take focus until it is visible. A new handler is added on each
             // call.
