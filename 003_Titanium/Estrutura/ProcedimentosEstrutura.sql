@@ -1,4 +1,4 @@
--- Stored procedures that EstruturaBase.VerificaEstrutura calls for every Tabela of the Estrutura classes (J4).
+-- Stored procedures that EstruturaBase.VerificaEstrutura calls for every Tabela of the Estrutura classes.
 -- A new database needs them once: mysql <database> < ProcedimentosEstrutura.sql
 -- Parameter names are the ones VerificaEstrutura passes (MySql.Data matches "@nomeSchema" to nomeSchema).
 

@@ -35,7 +35,7 @@ namespace Titanium.Tests
             Assert.Equal("segundo", File.ReadAllText(Path.Combine(destino, "leia.txt")));
         }
 
-        // "Criar" (J3) restores BdZerado.bkz with the password of a database not named VALRAZO_SISTEMAS; its one entry
+        // "Criar" restores BdZerado.bkz with the password of a database not named VALRAZO_SISTEMAS; its one entry
         // is the SQL that the restore feeds to mysql.
         [Fact]
         public void BdZeradoAbreComASenhaDaRestauracaoETrazOsProcedimentos()
