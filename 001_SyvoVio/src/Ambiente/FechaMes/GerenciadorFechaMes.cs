@@ -13,7 +13,7 @@ namespace SyvoVio.Ambiente.FechaMes
     /// </summary>
     public class GerenciadorFechaMes
     {
-        public static bool GeracaoTxtEmAndamento;
+        public static bool FechamentoEmAndamento;
 
         public Exception ErroOcorrido;
 
@@ -91,7 +91,7 @@ namespace SyvoVio.Ambiente.FechaMes
                 catch (Exception ex)
                 {
                     ErroOcorrido = ex;
-                    GeracaoTxtEmAndamento = false;
+                    FechamentoEmAndamento = false;
                     return "Erro:" + ex.Message;
                 }
 
@@ -105,7 +105,7 @@ namespace SyvoVio.Ambiente.FechaMes
                     Login.ClienteValrazo = DriveContext.sistema_clientepacto.First();
                 }
             }
-            GeracaoTxtEmAndamento = false;
+            FechamentoEmAndamento = false;
             return "Sucesso";
         }
     }

@@ -67,14 +67,14 @@ namespace SyvoVio.Ambiente.FechaMes
 
             // Only one closing may run at a time, as tracked by the static flag. The check is made
             // after the date has been validated.
-            if (GerenciadorFechaMes.GeracaoTxtEmAndamento)
+            if (GerenciadorFechaMes.FechamentoEmAndamento)
             {
                 MensagemAlerta.Exibe("Já existe um Fechamento sendo executado. Aguarde seu término e tente novamente.", CorFundo.LARANJA);
                 return;
             }
 
-            GerenciadorFechaMes.GeracaoTxtEmAndamento = true;
-            var ggeradorFatorial = new GerenciadorFechaMes();
+            GerenciadorFechaMes.FechamentoEmAndamento = true;
+            var gerenciadorFechaMes = new GerenciadorFechaMes();
             
             var geracaoWorker = new BackgroundWorker { WorkerReportsProgress = true };            
 
@@ -82,12 +82,12 @@ namespace SyvoVio.Ambiente.FechaMes
                 {
                     // The handler is attached inside DoWork, so progress reports come from the
                     // worker thread and are marshalled back to the UI by BackgroundWorker.
-                    ggeradorFatorial.TarefaAtualModificada += (e, q) =>
+                    gerenciadorFechaMes.TarefaAtualModificada += (e, q) =>
                         {
-                            geracaoWorker.ReportProgress(0, ggeradorFatorial.TarefaAtual);
+                            geracaoWorker.ReportProgress(0, gerenciadorFechaMes.TarefaAtual);
                         };
 
-                    var resultado = ggeradorFatorial.ExecutaFechamentoMes(dataFinalMes, Contexto);
+                    var resultado = gerenciadorFechaMes.ExecutaFechamentoMes(dataFinalMes, Contexto);
 
                     if (resultado == @"Sucesso")
                     {
@@ -98,8 +98,8 @@ namespace SyvoVio.Ambiente.FechaMes
                         // The result is true on success, the recorded exception if there is one,
                         // or otherwise the error text. RunWorkerCompleted branches on those three
                         // types.
-                        args.Result = ggeradorFatorial.ErroOcorrido ?? (object)resultado;
-                        GerenciadorFechaMes.GeracaoTxtEmAndamento = false;
+                        args.Result = gerenciadorFechaMes.ErroOcorrido ?? (object)resultado;
+                        GerenciadorFechaMes.FechamentoEmAndamento = false;
                     }
                 };
 
@@ -112,7 +112,7 @@ namespace SyvoVio.Ambiente.FechaMes
             geracaoWorker.RunWorkerCompleted +=
                 (o, args) =>
                     {
-                        GerenciadorFechaMes.GeracaoTxtEmAndamento = false;
+                        GerenciadorFechaMes.FechamentoEmAndamento = false;
                         ((Principal)Owner).StatusAtual = "";
                         if (args.Error != null)
                         {
