@@ -14,9 +14,8 @@ namespace Titanium.Controles
             {
                 try
                 {
-                    bool teste = GerenciadorPermissoes.UsuarioAtualPossui(value);
-                    this.possuiPermissao = teste;
-                    this.ModificaVisibilidade(teste, this.possuiParametro);
+                    this.possuiPermissao = GerenciadorPermissoes.UsuarioAtualPossui(value);
+                    this.ModificaVisibilidade(this.possuiPermissao, this.possuiParametro);
                 }
                 catch
                 {
