@@ -239,14 +239,7 @@ namespace Titanium.Utilitarios
 					}
 				}
 
-				try
-				{
-					zip.Save(arquivoZipDestino);
-				}
-				catch (Exception)
-				{
-					throw;
-				}
+				zip.Save(arquivoZipDestino);
 			}
 		}
 
@@ -268,19 +261,12 @@ namespace Titanium.Utilitarios
 
 					if (Directory.Exists(pastaDestino))
 					{
-						try
-						{
-							// Entries whose path would leave the destination folder are skipped.
-							// An exception stops the loop and is passed on to the caller, so entries
-							// extracted before it stay on disk.
-							foreach (ZipEntry entrada in zip)
-								if (CaminhoDentroDaPasta(pastaDestino, entrada.FileName))
-									entrada.Extract(pastaDestino, ExtractExistingFileAction.OverwriteSilently);
-						}
-						catch (Exception)
-						{
-							throw;
-						}
+						// Entries whose path would leave the destination folder are skipped.
+						// An exception stops the loop and is passed on to the caller, so entries
+						// extracted before it stay on disk.
+						foreach (ZipEntry entrada in zip)
+							if (CaminhoDentroDaPasta(pastaDestino, entrada.FileName))
+								entrada.Extract(pastaDestino, ExtractExistingFileAction.OverwriteSilently);
 					}
 					else
 						throw new DirectoryNotFoundException("A Pasta destino " + pastaDestino + " não foi localizado");
