@@ -6,6 +6,11 @@ namespace Titanium.Utilitarios {
         #region GESTÃO TEMPO
 
         /// <summary>
+        /// A hora do dia em segundos inteiros, sem fração, qualquer que seja o formato de hora da cultura.
+        /// </summary>
+        public static TimeSpan HoraAtual() => TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
+
+        /// <summary>
         /// Obter o tempo em horas, minutos e segundos aproximados da diferença de horas.
         /// </summary>
         /// <param name="horaInicio">DateTime da Hora do Início</param>

@@ -86,8 +86,8 @@ namespace SyvoVio.Movimento.ReajusteTabelaDePrecos
             registroCorrente.codi_empresa = 1;
             registroCorrente.codi_usuario = Titanium.Login.UsuarioRegistrado.codi_usuario;
             registroCorrente.data_reajuste = DateTime.Today;
-            // The time is rebuilt from its long time text, so it carries no fractions of a second.
-            registroCorrente.hora_reajuste = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
+            // The time carries whole seconds only, with no fraction.
+            registroCorrente.hora_reajuste = Titanium.Utilitarios.GerenciadorTempo.HoraAtual();
 
             // A fresh handler is attached on every call. It gives the reason field focus whenever
             // its visibility changes.

@@ -58,10 +58,8 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
             novo.codi_empresa = 1;
             novo.codi_usuario = Titanium.Login.UsuarioRegistrado.codi_usuario;
             novo.data_inicio = DateTime.Today;
-            // Parsing ToLongTimeString drops the fractional seconds and depends on the current
-            // culture's time format round-tripping through TimeSpan.Parse. For example,
-            // 14:05:09.731 becomes 14:05:09.
-            novo.hora_inicio = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
+            // Whole seconds only: 14:05:09.731 becomes 14:05:09.
+            novo.hora_inicio = GerenciadorTempo.HoraAtual();
             // This handler is added again on every call, so the field focuses once for each new
             // shift started in this screen's lifetime.
             PrimeiroCampo.IsVisibleChanged += (sender, args) => PrimeiroCampo.Focus();
@@ -221,7 +219,7 @@ namespace SyvoVio.Movimento.RegistrosDePlantao
             // Focusing the end date always overwrites any stored end with the current date and
             // time, including on a shift that is already closed.
             itemAtual.data_termino = DateTime.Today;
-            itemAtual.hora_termino = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
+            itemAtual.hora_termino = GerenciadorTempo.HoraAtual();
         }
     }
 }

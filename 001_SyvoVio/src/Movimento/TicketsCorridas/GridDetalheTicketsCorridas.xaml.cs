@@ -95,9 +95,8 @@ namespace SyvoVio.Movimento.TicketsCorridas
             novo.codi_empresa = 1;
             novo.codi_usuario = UsuarioRegistrado.codi_usuario;
             novo.data_ticket = DateTime.Today;
-            novo.hora_ticket = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
-            // hora_ticket is parsed back from the long time string, so it holds whole seconds
-            // only, with no fractional part.
+            novo.hora_ticket = GerenciadorTempo.HoraAtual();
+            // hora_ticket holds whole seconds only, with no fractional part.
             novo.qtde_passageiro = 1;
             novo.valo_desconto = 0;
             valorLiquidoLabel.Content = "0,00";
@@ -358,7 +357,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
             if (View.IsAddingNew)
             {
                 itemAtual.data_ticket = DateTime.Today;
-                itemAtual.hora_ticket = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
+                itemAtual.hora_ticket = GerenciadorTempo.HoraAtual();
             }
             this.TryFindParent<DetalheBase>().AdicionaSubTituloCabecalho("Ticket nº " + itemAtual.codi_ticket_corrida +
                                                                          "  de  " + itemAtual.data_ticket.Value.ToShortDateString() + "  às  " + itemAtual.hora_ticket, null, Brushes.BlueViolet, 35);

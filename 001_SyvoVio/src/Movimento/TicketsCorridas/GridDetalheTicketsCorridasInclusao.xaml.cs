@@ -86,9 +86,8 @@ namespace SyvoVio.Movimento.TicketsCorridas
 			novoTicketCorrida.codi_empresa = 1;
 			novoTicketCorrida.codi_usuario = Login.UsuarioRegistrado.codi_usuario;
 			novoTicketCorrida.data_ticket = DateTime.Today;
-			// Going through ToLongTimeString drops the fraction of a second. The resulting format
-			// depends on the culture.
-			novoTicketCorrida.hora_ticket = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
+			// The time carries whole seconds only, with no fraction.
+			novoTicketCorrida.hora_ticket = GerenciadorTempo.HoraAtual();
 			novoTicketCorrida.qtde_passageiro = 1;
 			novoTicketCorrida.valo_desconto = 0;
 
@@ -363,7 +362,7 @@ namespace SyvoVio.Movimento.TicketsCorridas
 			if (View.IsAddingNew)
 			{
 				itemAtual.data_ticket = DateTime.Today;
-				itemAtual.hora_ticket = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
+				itemAtual.hora_ticket = GerenciadorTempo.HoraAtual();
 			}
 
 			DetalheBase detalhe = TreeHelper.TryFindParent<DetalheBase>(this);

@@ -67,9 +67,8 @@ namespace SyvoVio.Movimento.VigenciaDaBandeira2
             novaVigencia.codi_empresa = 1;
             novaVigencia.codi_usuario = UsuarioRegistrado.codi_usuario;
             novaVigencia.data_inicio = DateTime.Today;
-            // Converting through the long time string drops fractions of a second, giving for
-            // example 14:05:09 instead of 14:05:09.734.
-            novaVigencia.hora_inicio = TimeSpan.FromSeconds(Math.Floor(DateTime.Now.TimeOfDay.TotalSeconds));
+            // Whole seconds only, giving for example 14:05:09 instead of 14:05:09.734.
+            novaVigencia.hora_inicio = Titanium.Utilitarios.GerenciadorTempo.HoraAtual();
 
             // The field cannot take focus until it is visible. A new handler is added on each
             // call.
