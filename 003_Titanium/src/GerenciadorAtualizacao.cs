@@ -35,6 +35,17 @@ namespace Titanium
 
         #endregion
 
+        /// <summary>
+        /// The version in a folder name is the digits after its first "_", e.g. "Programa_1_0_0_10" gives 10010; 0
+        /// when there is none.
+        /// </summary>
+        private static double VersaoDaPasta(string pasta)
+        {
+            double versao;
+            double.TryParse(pasta.Contains("_") ? pasta.Substring(pasta.IndexOf("_")).Replace("_", "") : "", out versao);
+            return versao;
+        }
+
         public static void AutoUpdate(string origemAtualizacao = "AutoUpdate")
         {
             PathArquivoRarPribenix = "http://atualizacao.example:8080/AutoUpdate/" + NomeRedirectme + NomeArquivoRar;
@@ -219,12 +230,11 @@ namespace Titanium
                 }
 
                 double versaoAtualizadaNoRar = 0;
-                var arquivosRarNaPasta = Directory.GetFileSystemEntries(Path.Combine(caminhoLocalSetup, "Application Files")).Where(p => p.ToUpper().Contains(ProgramaAtual.ToUpper())).OrderByDescending(q => { double v; double.TryParse(q.Contains("_") ? q.Substring(q.IndexOf("_")).Replace("_", "") : "", out v); return v; }).ThenByDescending(q => q.ToString());
+                var arquivosRarNaPasta = Directory.GetFileSystemEntries(Path.Combine(caminhoLocalSetup, "Application Files")).Where(p => p.ToUpper().Contains(ProgramaAtual.ToUpper())).OrderByDescending(VersaoDaPasta).ThenByDescending(q => q.ToString());
 
                 if (arquivosRarNaPasta.Count() > 0 && arquivosRarNaPasta.First().Contains("_"))
                 {
-                    var pos = arquivosRarNaPasta.First().IndexOf("_");
-                    double.TryParse(arquivosRarNaPasta.First().Substring(pos, arquivosRarNaPasta.First().Length - pos).Replace("_", ""), out versaoAtualizadaNoRar);
+                    versaoAtualizadaNoRar = VersaoDaPasta(arquivosRarNaPasta.First());
                     if (versaoAtualizadaNoRar <= Login.VersaoInstaladaNaEstacao)
                         return false;
                 }
