@@ -185,15 +185,7 @@ namespace Titanium.Cadastro.VeiculosMaquinasImobilizado.Relatorios
                         continue;
                     }
 
-                    // Together with the next check, the harvester box acts as a strict switch.
-                    // Unchecked keeps only non-harvesters and checked keeps only harvesters, never
-                    // both.
-                    if (!TrataBooleano.EhVerdadeiro(this.somenteColheitadeiraCheckBox.IsChecked) &&
-                        TrataBooleano.EhVerdadeiro(itemVeiculoMaquinaImobilizado.stat_maquina_colheitadeira))
-                    {
-                        continue;
-                    }
-
+                    // Checked keeps only harvesters; unchecked keeps every machine.
                     if (TrataBooleano.EhVerdadeiro(this.somenteColheitadeiraCheckBox.IsChecked) &&
                         !TrataBooleano.EhVerdadeiro(itemVeiculoMaquinaImobilizado.stat_maquina_colheitadeira))
                     {
