@@ -235,8 +235,9 @@ namespace Titanium
 
         conn.Close();
             }
-            catch
+            catch (System.Exception ex)
 {
+                Erros += ex.Message + "\n";
             }
 
             return Erros;
